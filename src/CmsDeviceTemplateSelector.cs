@@ -1,0 +1,33 @@
+using System.Windows;
+using System.Windows.Controls;
+using NetworkDesignTool.ViewModel;
+
+namespace NetworkDesignTool
+{
+    /// <summary>
+    /// Cameras and encoders share CameraTemplate, and NVRs get NvrTemplate. A VideoDeviceInfo whose
+    /// ConnectedDevice is null or of another type, and any other item, gets no template (null).
+    /// </summary>
+    class CmsDeviceTemplateSelector : DataTemplateSelector
+    {
+        public DataTemplate CameraTemplate { get; set; }
+        public DataTemplate NvrTemplate { get; set; }
+
+        public override DataTemplate SelectTemplate(object item, DependencyObject container)
+        {
+            if (item is VideoDeviceInfo) {
+                VideoDeviceInfo videoDeice = item as VideoDeviceInfo;
+                if (videoDeice.ConnectedDevice is CameraNodeViewModel)
+                    return this.CameraTemplate;
+                else if (videoDeice.ConnectedDevice is EncoderNodeViewModel)
+                    return this.CameraTemplate;
+                else if (videoDeice.ConnectedDevice is NvrNodeViewModel)
+                    return this.NvrTemplate;
+                else
+                    return null;
+            }
+
+            return null;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using NetworkDesignTool.Model;
+using NetworkDesignTool.Common.DataType;
+
+namespace NetworkDesignTool.ViewModel
+{
+    public class AnalogCameraProperty : DeviceProperty
+    {
+    }
+}
