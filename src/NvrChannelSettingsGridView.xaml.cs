@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using NetworkDesignTool.Common.DataType;
 using NetworkDesignTool.Common.Pattern;
-using NetworkDesignTool.Common.Resources;
 using NetworkDesignTool.Model;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.GridView;

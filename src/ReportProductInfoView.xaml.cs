@@ -302,7 +302,7 @@ namespace NetworkDesignTool
                                 // attribute Name.
                                 if (attribute.ResourceType == typeof(Resources))
                                 {
-                                    name = Resources.ResourceManager.GetString(attribute.Name, Resources.Culture);
+                                    name = Lang.Resources.ResourceManager.GetString(attribute.Name, Lang.Resources.Culture);
                                 }
                                 else
                                 {

@@ -10,7 +10,7 @@ using Telerik.Windows.Data;
 
 namespace NetworkDesignTool
 {
-    public class RowNumber : GridViewColumn
+    public class RowNumber : Telerik.Windows.Controls.GridViewColumn
     {
         public override FrameworkElement CreateCellElement(GridViewCell cell, object dataItem)
         {

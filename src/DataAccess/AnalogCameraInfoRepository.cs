@@ -128,6 +128,8 @@ namespace NetworkDesignTool.DataAccess
                             ReadDBCameraSelect(cameraInfo, dbrec);
                         }
                     }
+                    // The grid shows alarm input and output together, e.g. "1 / 1".
+                    cameraInfo.AlarmIO = cameraInfo.AlarmInput + " / " + cameraInfo.AlarmOutput;
 
                     try
                     {
@@ -377,12 +379,12 @@ namespace NetworkDesignTool.DataAccess
                     }
                 case AnalogCameraConfigType.MotionDetectionSupport:
                     {
-                        cameraInfo.MotionDetectionSupport = configValue;
+                        cameraInfo.MotionDetectionSupport = cameraInfo.MotionDetection = configValue;
                         break;
                     }
                 case AnalogCameraConfigType.PrivacyMaskingSupport:
                     {
-                        cameraInfo.PrivacyMaskingSupport = configValue;
+                        cameraInfo.PrivacyMaskingSupport = cameraInfo.PrivacyMasking = configValue;
                         break;
                     }
                 default:

@@ -132,8 +132,8 @@ namespace NetworkDesignTool.DataAccess
             switch ((DvrConfigType)config.RContypeIdx)
             {
                 case DvrConfigType.VideoCompression:
-                    // Codec text is kept untranslated and appended, so several codec rows join
-                    // into one string in row order.
+                    // Codec text is kept untranslated and appended in row order, separated by ", ".
+                    if (info.StrVideoCodecs != null) info.StrVideoCodecs += ", ";
                     info.StrVideoCodecs += config.Configuration;
                     break;
                 case DvrConfigType.VideoInputNum:

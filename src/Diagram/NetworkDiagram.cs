@@ -20,7 +20,6 @@ using NetworkDesignTool.Model;
 using System.Windows.Media;
 using System.Windows.Controls.Primitives;
 using Telerik.Windows.Controls.Diagrams.Extensions.ViewModels;
-using NBug;
 
 namespace NetworkDesignTool.Diagram
 {

@@ -604,13 +604,12 @@ namespace NetworkDesignTool.Model
         }
 
         /// <summary>
-        /// This overload tags the recorder as FilterCategory.NVR, not DVR, and leaves Vendor null.
-        /// The overload chosen therefore decides which filter category the item falls under.
+        /// Same as the vendor overload, except Vendor stays null.
         /// </summary>
         public DvrInfo(string modelName)
         {
             ModelName = modelName;
-            DeviceType = FilterCategory.NVR;
+            DeviceType = FilterCategory.DVR;
         }
 
         /// <summary>

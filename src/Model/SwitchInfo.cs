@@ -35,10 +35,10 @@ namespace NetworkDesignTool.Model {
 
         [Display(ResourceType = typeof(Lang.Resources), Name = "PoE_Power", Order = 8, GroupName = "PoE")]
         public int PoePower { get; set; }
-        [Description("Maximum Number of PoE(IEEE 802.3at) Ports")]
+        [Description("Maximum Number of PoE(IEEE 802.3af) Ports")]
         [Display(ResourceType = typeof(Lang.Resources), Name = "PoE_Port_number", Order = 9, GroupName = "PoE")]
         public int PoePortNum { get; set; }
-        [Description("Maximum Number of PoE+(IEEE 802.3af) Ports")]
+        [Description("Maximum Number of PoE+(IEEE 802.3at) Ports")]
         [Display(ResourceType = typeof(Lang.Resources), Name = "PoE__Port_number", Order = 10, GroupName = "PoE")]
         public int PoePlusPortNum { get; set; }
     }

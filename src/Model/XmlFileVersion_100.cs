@@ -1,5 +1,4 @@
 using NetworkDesignTool.Diagram;
-using NetworkDesignTool.Utility;
 using NetworkDesignTool.ViewModel;
 using System;
 using System.Collections.ObjectModel;

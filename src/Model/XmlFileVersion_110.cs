@@ -6,7 +6,6 @@ using System.Xml.Serialization;
 using Telerik.Windows.Controls.Diagrams.Extensions.ViewModels;
 using NetworkDesignTool.Diagram;
 using NetworkDesignTool.ViewModel;
-using NetworkDesignTool.Utils;
 using System.Windows;
 
 namespace NetworkDesignTool.Model

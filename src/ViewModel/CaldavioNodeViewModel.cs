@@ -11,6 +11,14 @@ namespace NetworkDesignTool.ViewModel
         {
         }
 
+        /// <summary>
+        /// The image follows the CaldavioType of each new property.
+        /// </summary>
+        protected override void OnDevicePropertyChanged()
+        {
+            this.Property.PropertyChanged += this.Property_PropertyChanged;
+        }
+
         private void Property_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             if (e.PropertyName == "CaldavioType")

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Xml.Serialization;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel;
-using NetworkDesignTool.Utility;
 using Telerik.Windows.Controls;
 using System.Collections.ObjectModel;
 using NetworkDesignTool.Model;

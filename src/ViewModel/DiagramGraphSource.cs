@@ -313,9 +313,11 @@ namespace NetworkDesignTool.ViewModel
 
             DeserializeNodeInfo(node, info);
             // The property takes the node's saved UID, and its saved connections are reset;
-            // AddLink records them again as the links load.
+            // AddLink records them again as the links load. Its port handlers are attached as
+            // when a file is opened.
             node.Property.UID = node.UID;
             node.Property.ResetConnections();
+            node.Property.InitializeWhenDeserialize();
             node.Image = info["Image"].ToString();
             return node;
         }

@@ -219,17 +219,17 @@ namespace NetworkDesignTool.ViewModel
             {
                 if (i == 1)
                 {
-                    this.videoProfiles[1].IsActive = true;
+                    this.videoProfiles[i].IsActive = true;
                 }
-                // Profile 1 is active and named H.264. H264 and 30 fps are applied only when its
-                // ranges contain them.
-                this.videoProfiles[1].Name = "H.264";
-                if (this.videoProfiles[1].CodecsRange.Contains(new VideoCodecRange(VideoCodec.H264)))
+                // Profiles 1 to 8 are named H.264, and only profile 1 is active. H264 and 30 fps are
+                // applied only when its ranges contain them.
+                this.videoProfiles[i].Name = "H.264";
+                if (this.videoProfiles[i].CodecsRange.Contains(new VideoCodecRange(VideoCodec.H264)))
                 {
-                    this.videoProfiles[1].Codec = VideoCodec.H264;
-                    if (this.videoProfiles[1].FrameratesRange.Contains(new FramerateRange(30)))
+                    this.videoProfiles[i].Codec = VideoCodec.H264;
+                    if (this.videoProfiles[i].FrameratesRange.Contains(new FramerateRange(30)))
                     {
-                        this.videoProfiles[1].Framerate = 30;
+                        this.videoProfiles[i].Framerate = 30;
                     }
                 }
             }

@@ -337,9 +337,8 @@ namespace NetworkDesignTool.ViewModel
                         {
                             if (device.ConnectedDevice is NvrNodeViewModel)
                             {
-                                // CMSProfile is read below without a check, so every channel that
-                                // passes this filter must have one.
-                                var nvrChannels = device.SelectedChannels.Where(n => n.ConnectedCamera != null);
+                                // Only channels with a CMS profile are counted, as in the CMS pass.
+                                var nvrChannels = device.SelectedChannels.Where(n => n.ConnectedCamera != null && n.CMSProfile != null);
 
                                 foreach (var channel in nvrChannels)
                                 {

@@ -7,7 +7,6 @@ using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.FieldList;
 using Telerik.Windows.Controls.GridView;
 using NetworkDesignTool.View;
-using NetworkDesignTool.LoGic;
 
 namespace NetworkDesignTool.ViewModel
 {

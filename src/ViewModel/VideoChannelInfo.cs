@@ -86,8 +86,10 @@ namespace NetworkDesignTool.ViewModel
                     {
                         ConnectedCameraUID = connectedCamera.UID;
                     }
-                    ResetProfiles();
+                    // Announced first, so the profile lists in the view follow the new camera
+                    // before the streams are given one of its profiles.
                     OnPropertyChanged("ConnectedCamera");
+                    ResetProfiles();
                 }
             }
         }

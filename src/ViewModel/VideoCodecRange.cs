@@ -91,7 +91,7 @@ namespace NetworkDesignTool.ViewModel
         public CompressionRange(VideoCompression compression)
         {
             this.Compression = compression;
-            if (this.Compression == VideoCompression.Best)
+            if (this.Compression == VideoCompression.BEST)
             {
                 Name = "Best";
             }

@@ -3,7 +3,6 @@ using System.Linq;
 using Telerik.Windows.Controls;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
-using NetworkDesignTool.Model.Base;
 using NetworkDesignTool.Model;
 namespace NetworkDesignTool.ViewModel
 {

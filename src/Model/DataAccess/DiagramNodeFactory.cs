@@ -4,7 +4,6 @@ using System.Windows;
 using Telerik.Windows.Controls.Diagrams;
 using Telerik.Windows.Diagrams.Core;
 
-using ViewModel.Helpers;
 using NetworkDesignTool.Common;
 using NetworkDesignTool.ViewModel;
 using NetworkDesignTool.Common.DataType;

@@ -8,13 +8,13 @@ using Telerik.Windows.Controls;
 
 namespace NetworkDesignTool.ViewModel
 {
-    public class ContextMenuItemViewModel : ViewModelBase
+    public class MenuItemViewModel : ViewModelBase
     {
-        public ContextMenuItemViewModel()
+        public MenuItemViewModel()
         {
             // SubItems starts empty rather than null. Replacing it later raises no notification,
             // so bound menus keep the old collection.
-            SubItems = new ObservableCollection<ContextMenuItemViewModel>();
+            SubItems = new ObservableCollection<MenuItemViewModel>();
         }
 
         public bool IsCheckable { get; set; } // This property defines whether a button is checkable
@@ -51,7 +51,7 @@ namespace NetworkDesignTool.ViewModel
                 return new Image { Source = new BitmapImage(new Uri(IconUrl, UriKind.Relative)) };
             }
         }
-        public ObservableCollection<ContextMenuItemViewModel> SubItems { get; set; } // The collection that represents all the subitems of the Menu
+        public ObservableCollection<MenuItemViewModel> SubItems { get; set; } // The collection that represents all the subitems of the Menu
 
 
         /// <summary>

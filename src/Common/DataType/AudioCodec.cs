@@ -1,0 +1,9 @@
+namespace NetworkDesignTool.Common.DataType
+{
+    /// <summary>
+    /// Audio codec of a recorder (NvrInfo.AudioCodecs).
+    /// </summary>
+    public enum AudioCodec
+    {
+    }
+}

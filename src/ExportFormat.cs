@@ -1,0 +1,12 @@
+namespace NetworkDesignTool
+{
+    /// <summary>
+    /// File formats of the device list export (ExportSettings.Format).
+    /// </summary>
+    public enum ExportFormat
+    {
+        Xls,
+        Pdf,
+        Word
+    }
+}

@@ -1,0 +1,8 @@
+namespace NetworkDesignTool.Model
+{
+    public enum CableType
+    {
+        UTP,
+        Unknown
+    }
+}

@@ -1,0 +1,15 @@
+namespace NetworkDesignTool.ViewModel
+{
+    /// <summary>
+    /// Kind of a connection, in the order of the ribbon's connection gallery, whose first entry is
+    /// selected at start.
+    /// </summary>
+    public enum LinkType
+    {
+        Network10Mbps,
+        Network100Mbps,
+        Network1Gbps,
+        Network10Gbps,
+        CoaxialCable
+    }
+}
