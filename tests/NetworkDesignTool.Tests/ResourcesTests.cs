@@ -1,10 +1,11 @@
 namespace NetworkDesignTool.Tests
 {
-    using System;
     using System.Collections.Generic;
-    using System.ComponentModel.DataAnnotations;
+    using System.IO;
     using System.Linq;
     using System.Reflection;
+    using System.Reflection.Metadata;
+    using System.Reflection.PortableExecutable;
     using NetworkDesignTool.Lang;
     using Xunit;
 
@@ -12,44 +13,48 @@ namespace NetworkDesignTool.Tests
     {
         /// <summary>
         /// Every key property of Lang.Resources and every Name of a [Display] attribute that names
-        /// Lang.Resources as its ResourceType must resolve to text. Types that cannot load without
-        /// WPF are skipped.
+        /// Lang.Resources as its ResourceType must resolve to text. The attributes are read from the
+        /// assembly's metadata, so that no type that needs WPF is loaded.
         /// </summary>
         [Fact]
         public void EveryKeyAndDisplayNameResolves()
         {
-            Type[] types;
-            try
-            {
-                types = typeof(Resources).Assembly.GetTypes();
-            }
-            catch (ReflectionTypeLoadException e)
-            {
-                types = e.Types.Where(t => t != null).ToArray();
-            }
-
             List<string> keys = typeof(Resources).GetProperties(BindingFlags.Public | BindingFlags.Static)
                 .Where(p => p.PropertyType == typeof(string)).Select(p => p.Name).ToList();
             int displayCount = 0;
-            foreach (Type type in types)
+            using (PEReader pe = new PEReader(File.OpenRead(typeof(Resources).Assembly.Location)))
             {
-                PropertyInfo[] properties;
-                try
+                MetadataReader md = pe.GetMetadataReader();
+                foreach (CustomAttributeHandle handle in md.CustomAttributes)
                 {
-                    properties = type.GetProperties(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.DeclaredOnly);
-                }
-                catch (Exception e) when (e is TypeLoadException || e is System.IO.FileNotFoundException)
-                {
-                    continue;
-                }
-
-                foreach (PropertyInfo property in properties)
-                {
-                    DisplayAttribute display = property.GetCustomAttributes(typeof(DisplayAttribute), false).OfType<DisplayAttribute>().FirstOrDefault();
-                    if (display != null && display.ResourceType == typeof(Resources))
+                    CustomAttribute attribute = md.GetCustomAttribute(handle);
+                    if (attribute.Constructor.Kind != HandleKind.MemberReference)
                     {
-                        Assert.False(string.IsNullOrEmpty(display.GetName()), type.FullName + "." + property.Name);
-                        keys.Add(display.Name);
+                        continue;
+                    }
+
+                    EntityHandle parent = md.GetMemberReference((MemberReferenceHandle)attribute.Constructor).Parent;
+                    if (parent.Kind != HandleKind.TypeReference || md.GetString(md.GetTypeReference((TypeReferenceHandle)parent).Name) != "DisplayAttribute")
+                    {
+                        continue;
+                    }
+
+                    // Prolog, then the named arguments: kind, type, name and value of each.
+                    BlobReader blob = md.GetBlobReader(attribute.Value);
+                    blob.ReadUInt16();
+                    Dictionary<string, object> named = new Dictionary<string, object>();
+                    for (int count = blob.ReadUInt16(); count > 0; count--)
+                    {
+                        blob.ReadByte();
+                        byte type = blob.ReadByte();
+                        string name = blob.ReadSerializedString();
+                        named[name] = type == 0x08 ? blob.ReadInt32() : type == 0x02 ? (object)blob.ReadBoolean() : blob.ReadSerializedString();
+                    }
+
+                    object resourceType;
+                    if (named.TryGetValue("ResourceType", out resourceType) && ((string)resourceType).Split(',')[0] == typeof(Resources).FullName)
+                    {
+                        keys.Add((string)named["Name"]);
                         displayCount++;
                     }
                 }
