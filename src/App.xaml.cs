@@ -53,8 +53,11 @@ namespace NetworkDesignTool
             int percent = 0;
             using (new Timer(state => splash.AppLoadingPercentCompleted(Interlocked.Increment(ref percent)), null, 0, 100))
             {
-                MainViewModel viewModel = new MainViewModel();
-                this.MainWindow = new MainWindow { DataContext = viewModel };
+                // The window comes first: the first window made on this thread becomes the main
+                // window, and an alert from opening a command-line file would otherwise take that
+                // place and end the program when closed.
+                this.MainWindow = new MainWindow();
+                this.MainWindow.DataContext = new MainViewModel();
             }
 
             splash.AppLoadingCompleted();

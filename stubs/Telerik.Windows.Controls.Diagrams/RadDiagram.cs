@@ -37,6 +37,7 @@ namespace Telerik.Windows.Controls
 
         private readonly Canvas surface = new Canvas();
         private Vector offset;
+        private object shownGraphSource;
 
         public RadDiagram()
         {
@@ -246,6 +247,13 @@ namespace Telerik.Windows.Controls
             foreach (INotifyCollectionChanged collection in Collections(e.NewValue))
             {
                 collection.CollectionChanged += diagram.OnCollectionChanged;
+            }
+
+            // Undo and redo belong to the graph source shown: another one starts them empty.
+            if (e.NewValue != null && e.NewValue != diagram.shownGraphSource)
+            {
+                diagram.shownGraphSource = e.NewValue;
+                diagram.UndoRedoService.Clear();
             }
 
             diagram.Reset();
