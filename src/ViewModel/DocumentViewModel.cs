@@ -5,7 +5,7 @@ namespace NetworkDesignTool.ViewModel
 {
     /// <summary>
     /// One diagram page. It owns the page's DiagramGraphSource and hands the ribbon's link type to
-    /// it, and the active tool and snap settings to its diagram view once one shows the page.
+    /// it, and the active tool and snap settings to its diagram view while one shows the page.
     /// </summary>
     public class DocumentViewModel : ViewModelBase
     {

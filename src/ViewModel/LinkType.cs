@@ -1,8 +1,7 @@
 namespace NetworkDesignTool.ViewModel
 {
     /// <summary>
-    /// Kind of a connection, in the order of the ribbon's connection gallery, whose first entry is
-    /// selected at start.
+    /// Kind of a connection, in the order of the ribbon's connection gallery.
     /// </summary>
     public enum LinkType
     {

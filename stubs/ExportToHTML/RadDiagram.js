@@ -1,4 +1,4 @@
-// Stand-in for the Telerik client script RadDiagram.js: draws, with RadSVG.js, the shapes and
+// Stand-in for Telerik UI for WPF: its client script RadDiagram.js, which draws, with RadSVG.js, the shapes and
 // connections an exported page gives it. Shapes have a name, a box flag and their bounds;
 // connections join two shapes (by index) with a colour, a width and a label.
 var RadDiagram = {

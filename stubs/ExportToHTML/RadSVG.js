@@ -1,4 +1,4 @@
-// Stand-in for the Telerik client script RadSVG.js: creates SVG elements for RadDiagram.js.
+// Stand-in for Telerik UI for WPF: its client script RadSVG.js, which creates SVG elements for RadDiagram.js.
 var RadSVG = {
     element: function (name, attributes, parent) {
         var element = document.createElementNS("http://www.w3.org/2000/svg", name);

@@ -13,11 +13,6 @@ namespace Telerik.Windows.Controls.Diagrams.Extensions
         {
             return new RadDiagramToolboxItem();
         }
-
-        protected override bool IsItemItsOwnContainerOverride(object item)
-        {
-            return item is RadDiagramToolboxItem;
-        }
     }
 
     /// <summary>

@@ -1,8 +1,6 @@
-// Stand-in for Telerik UI for WPF: maps the diagram stand-in's namespaces to Telerik's XAML namespace.
+// Stand-in for Telerik UI for WPF: maps the diagram stand-in's Telerik.Windows.Controls types to Telerik's XAML namespace.
 using System.Runtime.CompilerServices;
 using System.Windows.Markup;
 
 [assembly: XmlnsDefinition("http://schemas.telerik.com/2008/xaml/presentation", "Telerik.Windows.Controls")]
-[assembly: XmlnsDefinition("http://schemas.telerik.com/2008/xaml/presentation", "Telerik.Windows.Controls.Diagrams")]
-[assembly: XmlnsDefinition("http://schemas.telerik.com/2008/xaml/presentation", "Telerik.Windows.Controls.Diagrams.Primitives")]
 [assembly: InternalsVisibleTo("Telerik.Windows.Controls.Diagrams.Extensions")]

@@ -28,22 +28,9 @@ namespace Telerik.Windows.Controls
         private static readonly List<Tuple<IContainerChild, SerializationInfo>> Clipboard = new List<Tuple<IContainerChild, SerializationInfo>>();
 
         /// <summary>
-        /// Removes the selected links, then the selected nodes, as one undo step.
+        /// Removes the selected items, as one undo step.
         /// </summary>
-        protected virtual void OnDeleteCommandExecutedOverride(object sender, ExecutedRoutedEventArgs e)
-        {
-            IObservableGraphSource graph = this.GraphSource;
-            CompositeCommand command = new CompositeCommand("Delete", null, null, null);
-            foreach (object item in this.SelectedItems.OrderBy(item => item is ILink ? 0 : 1).ToList())
-            {
-                ILink link = item as ILink;
-                command.AddCommand(link != null
-                    ? new UndoableDelegateCommand("Remove Connection", s => graph.RemoveLink(link), s => graph.AddLink(link), null)
-                    : new UndoableDelegateCommand("Remove Shape", s => graph.RemoveNode(item), s => graph.AddNode(item), null));
-            }
-
-            this.UndoRedoService.ExecuteCommand(command);
-        }
+        protected abstract void OnDeleteCommandExecutedOverride(object sender, ExecutedRoutedEventArgs e);
 
         private static Rect BoundsOf(Visual visual)
         {
@@ -95,7 +82,7 @@ namespace Telerik.Windows.Controls
             this.Bind(DiagramCommands.SendBackward, (s, e) => this.Reorder(z => z - 1), this.CanChange);
             this.Bind(DiagramCommands.BringToFront, (s, e) => { int top = this.Items.Max(item => Panel.GetZIndex(item)) + 1; this.Reorder(z => top); }, this.CanChange);
             this.Bind(DiagramCommands.SendToBack, (s, e) => { int bottom = this.Items.Min(item => Panel.GetZIndex(item)) - 1; this.Reorder(z => bottom); }, this.CanChange);
-            this.Bind(DiagramCommands.SwitchGridVisibility, (s, e) => this.IsBackgroundSurfaceVisible = !this.IsBackgroundSurfaceVisible, () => true);
+            this.Bind(DiagramCommands.SwitchGridVisibility, (s, e) => { this.gridHidden = !this.gridHidden; this.InvalidateVisual(); }, () => true);
             this.Bind(DiagramCommands.Export, (s, e) => this.Export(), () => true);
         }
 

@@ -18,17 +18,14 @@ namespace Telerik.Windows.Controls
     /// Shows the nodes and links of its GraphSource as shapes and connections on a surface that the mouse
     /// wheel zooms, over a grid. Each shape follows its node's Position, Width and Height both ways; each
     /// connection takes the cap types of its link. Both have their item as DataContext, so styles can bind
-    /// to it. The mouse work is in RadDiagram.Mouse.cs, the commands in RadDiagram.Commands.cs.
+    /// to it. The mouse work is in RadDiagram.Mouse.cs, the commands in RadDiagram.Commands.cs. A subclass
+    /// makes the containers and carries out Delete.
     /// </summary>
-    public partial class RadDiagram : Border
+    public abstract partial class RadDiagram : Border
     {
         public static readonly DependencyProperty GraphSourceProperty = Register("GraphSource", typeof(IObservableGraphSource), null, OnGraphSourceChanged);
         public static readonly DependencyProperty SelectedItemProperty = Register("SelectedItem", typeof(object), null, null);
         public static readonly DependencyProperty ActiveToolProperty = Register("ActiveTool", typeof(MouseTool), MouseTool.PointerTool, OnActiveToolChanged);
-        public static readonly DependencyProperty IsEditableProperty = Register("IsEditable", typeof(bool), true, null);
-        public static readonly DependencyProperty IsSnapToGridEnabledProperty = Register("IsSnapToGridEnabled", typeof(bool), false, null);
-        public static readonly DependencyProperty IsSnapToItemsEnabledProperty = Register("IsSnapToItemsEnabled", typeof(bool), false, null);
-        public static readonly DependencyProperty IsBackgroundSurfaceVisibleProperty = Register("IsBackgroundSurfaceVisible", typeof(bool), true, (d, e) => ((RadDiagram)d).InvalidateVisual());
 
         /// <summary>
         /// The grid spacing, which is also the snap step, in diagram units.
@@ -38,6 +35,7 @@ namespace Telerik.Windows.Controls
         private readonly Canvas surface = new Canvas();
         private Vector offset;
         private object shownGraphSource;
+        private bool gridHidden;
 
         public RadDiagram()
         {
@@ -76,29 +74,11 @@ namespace Telerik.Windows.Controls
             set { this.SetValue(ActiveToolProperty, value); }
         }
 
-        public bool IsEditable
-        {
-            get { return (bool)this.GetValue(IsEditableProperty); }
-            set { this.SetValue(IsEditableProperty, value); }
-        }
+        public bool IsEditable { get; set; } = true;
 
-        public bool IsSnapToGridEnabled
-        {
-            get { return (bool)this.GetValue(IsSnapToGridEnabledProperty); }
-            set { this.SetValue(IsSnapToGridEnabledProperty, value); }
-        }
+        public bool IsSnapToGridEnabled { get; set; }
 
-        public bool IsSnapToItemsEnabled
-        {
-            get { return (bool)this.GetValue(IsSnapToItemsEnabledProperty); }
-            set { this.SetValue(IsSnapToItemsEnabledProperty, value); }
-        }
-
-        public bool IsBackgroundSurfaceVisible
-        {
-            get { return (bool)this.GetValue(IsBackgroundSurfaceVisibleProperty); }
-            set { this.SetValue(IsBackgroundSurfaceVisibleProperty, value); }
-        }
+        public bool IsSnapToItemsEnabled { get; set; }
 
         /// <summary>
         /// Picks the style of each shape by its node.
@@ -178,25 +158,16 @@ namespace Telerik.Windows.Controls
             this.SelectedItem = this.SelectedItems.FirstOrDefault();
         }
 
-        protected virtual IShape GetShapeContainerForItemOverride(object item)
-        {
-            return new RadDiagramShape();
-        }
+        protected abstract IShape GetShapeContainerForItemOverride(object item);
 
-        protected virtual IShape GetTextShapeContainerForItemOverride(object item)
-        {
-            return new RadDiagramTextShape();
-        }
+        protected abstract IShape GetTextShapeContainerForItemOverride(object item);
 
-        protected virtual IConnection GetConnectionContainerForItemOverride(object item)
-        {
-            return new RadDiagramConnection();
-        }
+        protected abstract IConnection GetConnectionContainerForItemOverride(object item);
 
         protected override void OnRender(DrawingContext drawingContext)
         {
             base.OnRender(drawingContext);
-            if (!this.IsBackgroundSurfaceVisible)
+            if (this.gridHidden)
             {
                 return;
             }

@@ -95,8 +95,8 @@ namespace Telerik.Windows.Controls
         }
 
         /// <summary>
-        /// Series with CombineMode Stack start where the previous stacked bar of their category
-        /// ends; others start at 0. The axis runs to Maximum (or the longest bar) in MajorStep steps.
+        /// The series stack (CombineMode Stack): each bar starts where the previous series' bar of
+        /// its category ends. The axis runs to Maximum (or the longest stack) in MajorStep steps.
         /// </summary>
         protected override void OnRender(DrawingContext dc)
         {
@@ -109,7 +109,7 @@ namespace Telerik.Windows.Controls
                 for (int i = 0; i < categories.Count; i++)
                 {
                     double value = series[k].ItemsSource.Cast<object>().Where(n => Equals(series[k].Read(n, series[k].CategoryBinding), categories[i])).Sum(n => Convert.ToDouble(series[k].Read(n, series[k].ValueBinding), CultureInfo.InvariantCulture));
-                    starts[k + 1, i] = (series[k].CombineMode == ChartSeriesCombineMode.Stack ? starts[k, i] : 0) + value;
+                    starts[k + 1, i] = starts[k, i] + value;
                 }
             }
 
@@ -148,8 +148,7 @@ namespace Telerik.Windows.Controls
                 dc.DrawText(label, new Point(this.plot.Left - 4 - label.Width, top + ((slot - label.Height) / 2)));
                 for (int k = 0; k < series.Count; k++)
                 {
-                    double start = series[k].CombineMode == ChartSeriesCombineMode.Stack ? starts[k, i] : 0;
-                    double left = Math.Max(this.plot.Left, x(start));
+                    double left = Math.Max(this.plot.Left, x(starts[k, i]));
                     dc.DrawRectangle(Palette[k % Palette.Length], null, new Rect(left, top + (slot * 0.15), Math.Max(0, x(starts[k + 1, i]) - left), slot * 0.7));
                 }
             }
@@ -288,7 +287,6 @@ namespace Telerik.Charting
     /// </summary>
     public enum ChartSeriesCombineMode
     {
-        None,
         Stack,
     }
 }

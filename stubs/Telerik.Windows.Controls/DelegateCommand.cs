@@ -5,12 +5,14 @@ namespace Telerik.Windows.Controls
     using System.Windows.Input;
 
     /// <summary>
-    /// A command that runs a delegate, enabled through an optional predicate.
+    /// A command that runs a delegate, enabled through an optional predicate. Bound controls ask
+    /// again whenever WPF re-queries its commands, or when InvalidateCanExecute is called.
     /// </summary>
     public class DelegateCommand : ICommand
     {
         private readonly Action<object> execute;
         private readonly Predicate<object> canExecute;
+        private EventHandler canExecuteChanged;
 
         public DelegateCommand(Action<object> execute)
             : this(execute, null)
@@ -23,7 +25,20 @@ namespace Telerik.Windows.Controls
             this.canExecute = canExecute;
         }
 
-        public event EventHandler CanExecuteChanged;
+        public event EventHandler CanExecuteChanged
+        {
+            add
+            {
+                this.canExecuteChanged += value;
+                CommandManager.RequerySuggested += value;
+            }
+
+            remove
+            {
+                this.canExecuteChanged -= value;
+                CommandManager.RequerySuggested -= value;
+            }
+        }
 
         public bool CanExecute(object parameter)
         {
@@ -37,7 +52,7 @@ namespace Telerik.Windows.Controls
 
         public void InvalidateCanExecute()
         {
-            this.CanExecuteChanged?.Invoke(this, EventArgs.Empty);
+            this.canExecuteChanged?.Invoke(this, EventArgs.Empty);
         }
     }
 }

@@ -8,9 +8,7 @@ namespace Telerik.Windows.Controls
 
     public enum ExportFormat
     {
-        ExcelML,
         Html,
-        Csv,
     }
 
     public enum ExportElement
@@ -29,7 +27,7 @@ namespace Telerik.Windows.Controls
     }
 
     /// <summary>
-    /// Raised before a row is written; FontWeight and TextAlignment style the row in HTML.
+    /// Raised before a row is written; FontWeight and TextAlignment style the row.
     /// </summary>
     public partial class GridViewElementExportingEventArgs : EventArgs
     {

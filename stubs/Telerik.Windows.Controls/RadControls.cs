@@ -21,11 +21,6 @@ namespace Telerik.Windows.Controls
         {
             return new RadListBoxItem();
         }
-
-        protected override bool IsItemItsOwnContainerOverride(object item)
-        {
-            return item is RadListBoxItem;
-        }
     }
 
     public partial class RadListBoxItem : ListBoxItem

@@ -24,12 +24,6 @@ namespace Telerik.Windows.Controls
         public static readonly DependencyProperty SerializationTagProperty = DependencyProperty.RegisterAttached(
             "SerializationTag", typeof(string), typeof(RadDocking), new PropertyMetadata(null));
 
-        public static readonly DependencyProperty FloatingLocationProperty = DependencyProperty.RegisterAttached(
-            "FloatingLocation", typeof(Point), typeof(RadDocking), new PropertyMetadata(new Point(100, 100)));
-
-        public static readonly DependencyProperty FloatingSizeProperty = DependencyProperty.RegisterAttached(
-            "FloatingSize", typeof(Size), typeof(RadDocking), new PropertyMetadata(new Size(400, 300)));
-
         private List<RadSplitContainer> containers = new List<RadSplitContainer>();
 
         public RadDocking()
@@ -47,26 +41,6 @@ namespace Telerik.Windows.Controls
         public static void SetSerializationTag(DependencyObject element, string value)
         {
             element.SetValue(SerializationTagProperty, value);
-        }
-
-        public static Point GetFloatingLocation(DependencyObject element)
-        {
-            return (Point)element.GetValue(FloatingLocationProperty);
-        }
-
-        public static void SetFloatingLocation(DependencyObject element, Point value)
-        {
-            element.SetValue(FloatingLocationProperty, value);
-        }
-
-        public static Size GetFloatingSize(DependencyObject element)
-        {
-            return (Size)element.GetValue(FloatingSizeProperty);
-        }
-
-        public static void SetFloatingSize(DependencyObject element, Size value)
-        {
-            element.SetValue(FloatingSizeProperty, value);
         }
 
         /// <summary>
@@ -110,21 +84,9 @@ namespace Telerik.Windows.Controls
             }
 
             container.Width = Number(element, "Width") ?? double.NaN;
-            container.Height = Number(element, "Height") ?? double.NaN;
-            if (element.Attribute("FloatingX") != null)
+            container.FloatingBounds = new Rect(Number(element, "FloatingX") ?? 100, Number(element, "FloatingY") ?? 100, Number(element, "FloatingWidth") ?? 400, Number(element, "FloatingHeight") ?? 300);
+            foreach (XElement item in element.Elements("Items").Elements("RadPaneGroup"))
             {
-                SetFloatingLocation(container, new Point(Number(element, "FloatingX").Value, Number(element, "FloatingY") ?? 0));
-                SetFloatingSize(container, new Size(Number(element, "FloatingWidth") ?? 400, Number(element, "FloatingHeight") ?? 300));
-            }
-
-            foreach (XElement item in element.Elements("Items").Elements())
-            {
-                if (item.Name == "RadSplitContainer")
-                {
-                    container.Items.Add(LoadContainer(item, panes));
-                    continue;
-                }
-
                 RadPaneGroup group = new RadPaneGroup();
                 foreach (string tag in item.Elements("Items").Elements("RadPane").Select(p => (string)p.Attribute("SerializationTag")))
                 {
@@ -166,21 +128,10 @@ namespace Telerik.Windows.Controls
 
                 // DockState's docked members have Dock's values.
                 Dock dock = (Dock)container.InitialPosition;
-                bool across = dock == Dock.Left || dock == Dock.Right;
-                int sign = dock == Dock.Left || dock == Dock.Top ? 1 : -1;
-                Thumb thumb = new Thumb { Width = across ? 4 : double.NaN, Height = across ? double.NaN : 4, Cursor = across ? Cursors.SizeWE : Cursors.SizeNS };
+                int sign = dock == Dock.Left ? 1 : -1;
+                Thumb thumb = new Thumb { Width = 4, Cursor = Cursors.SizeWE };
                 thumb.SetBinding(VisibilityProperty, new Binding("Visibility") { Source = container });
-                thumb.DragDelta += (s, e) =>
-                {
-                    if (across)
-                    {
-                        container.Width = Math.Max(20, container.ActualWidth + (sign * e.HorizontalChange));
-                    }
-                    else
-                    {
-                        container.Height = Math.Max(20, container.ActualHeight + (sign * e.VerticalChange));
-                    }
-                };
+                thumb.DragDelta += (s, e) => container.Width = Math.Max(20, container.ActualWidth + (sign * e.HorizontalChange));
                 SetDock(container, dock);
                 SetDock(thumb, dock);
                 this.Children.Add(container);
@@ -196,7 +147,8 @@ namespace Telerik.Windows.Controls
     }
 
     /// <summary>
-    /// Stacks its pane groups and nested containers; it hides when none of them shows.
+    /// Stacks its pane groups; it hides when none of them shows. A floating one shows in a window
+    /// at FloatingBounds.
     /// </summary>
     public partial class RadSplitContainer : ItemsControl
     {
@@ -211,9 +163,11 @@ namespace Telerik.Windows.Controls
 
         internal RadDocking Docking { get; set; }
 
+        internal Rect FloatingBounds { get; set; } = new Rect(100, 100, 400, 300);
+
         internal IEnumerable<RadPane> Panes()
         {
-            return this.Items.OfType<RadPaneGroup>().SelectMany(g => g.Items.OfType<RadPane>()).Concat(this.Items.OfType<RadSplitContainer>().SelectMany(c => c.Panes())).ToList();
+            return this.Items.OfType<RadPaneGroup>().SelectMany(g => g.Items.OfType<RadPane>()).ToList();
         }
 
         /// <summary>
@@ -224,7 +178,6 @@ namespace Telerik.Windows.Controls
         {
             bool visible = this.Items.OfType<UIElement>().Any(i => i.Visibility == Visibility.Visible);
             this.Visibility = visible ? Visibility.Visible : Visibility.Collapsed;
-            (this.Parent as RadSplitContainer)?.Refresh();
             if (this.Docking == null || this.InitialPosition != DockState.FloatingDockable)
             {
                 return;
@@ -233,9 +186,8 @@ namespace Telerik.Windows.Controls
             Window window = this.Parent as Window;
             if (visible && window == null && this.Docking.IsLoaded)
             {
-                Point location = RadDocking.GetFloatingLocation(this);
-                Size size = RadDocking.GetFloatingSize(this);
-                window = new Window { Content = this, Left = location.X, Top = location.Y, Width = size.Width, Height = size.Height, WindowStyle = WindowStyle.ToolWindow, ShowInTaskbar = false };
+                Rect bounds = this.FloatingBounds;
+                window = new Window { Content = this, Left = bounds.X, Top = bounds.Y, Width = bounds.Width, Height = bounds.Height, WindowStyle = WindowStyle.ToolWindow, ShowInTaskbar = false };
                 window.Owner = Window.GetWindow(this.Docking);
                 window.Closed += (s, e) =>
                 {
@@ -335,10 +287,8 @@ namespace Telerik.Windows.Controls.Docking
     /// </summary>
     public enum DockState
     {
-        DockedLeft,
-        DockedTop,
-        DockedRight,
-        DockedBottom,
+        DockedLeft = 0,
+        DockedRight = 2,
         FloatingDockable,
     }
 }

@@ -13,21 +13,12 @@ namespace Telerik.Windows.Controls
     using Telerik.Windows.Data;
 
     /// <summary>
-    /// A data grid that shows the Telerik columns of Columns and exports its rows as ExcelML,
-    /// HTML or CSV. Markup content goes to Columns, since Items is not the WPF item collection.
+    /// A data grid that shows the Telerik columns of Columns and exports its rows as an HTML table.
+    /// Markup content goes to Columns, since Items is not the WPF item collection.
     /// </summary>
     [ContentProperty("Columns")]
     public partial class RadGridView : DataGrid
     {
-        private static readonly string[] Openings =
-        {
-            "<?xml version=\"1.0\"?><Workbook xmlns=\"urn:schemas-microsoft-com:office:spreadsheet\" xmlns:ss=\"urn:schemas-microsoft-com:office:spreadsheet\"><Worksheet ss:Name=\"Sheet1\"><Table>",
-            "<table>",
-            string.Empty,
-        };
-
-        private static readonly string[] Closings = { "</Table></Worksheet></Workbook>", "</table>", string.Empty };
-
         private DataItemCollection items;
 
         public RadGridView()
@@ -66,7 +57,7 @@ namespace Telerik.Windows.Controls
 
         /// <summary>
         /// Writes the visible data columns, the header row when asked and one row per item; every
-        /// row raises ElementExporting (its font weight and alignment style HTML rows) and then
+        /// row raises ElementExporting (its font weight and alignment style the row) and then
         /// ElementExported, whose Writer appends to the output.
         /// </summary>
         public void Export(Stream stream, GridViewExportOptions options)
@@ -74,18 +65,18 @@ namespace Telerik.Windows.Controls
             List<GridViewDataColumn> columns = this.Columns.OfType<GridViewDataColumn>().Where(c => c.IsVisible).ToList();
             using (StreamWriter writer = new StreamWriter(stream, options.Encoding ?? Encoding.UTF8, 1024, true))
             {
-                writer.Write(Openings[(int)options.Format]);
+                writer.Write("<table>");
                 if (options.ShowColumnHeaders)
                 {
-                    this.ExportRow(writer, options.Format, ExportElement.HeaderRow, null, columns.Select(c => Convert.ToString(c.Header)));
+                    this.ExportRow(writer, ExportElement.HeaderRow, null, columns.Select(c => Convert.ToString(c.Header)));
                 }
 
                 foreach (object item in base.Items)
                 {
-                    this.ExportRow(writer, options.Format, ExportElement.Row, item, columns.Select(c => c.GetText(item)));
+                    this.ExportRow(writer, ExportElement.Row, item, columns.Select(c => c.GetText(item)));
                 }
 
-                writer.Write(Closings[(int)options.Format]);
+                writer.Write("</table>");
             }
         }
 
@@ -98,7 +89,7 @@ namespace Telerik.Windows.Controls
             }
         }
 
-        private void ExportRow(TextWriter writer, ExportFormat format, ExportElement element, object context, IEnumerable<string> cells)
+        private void ExportRow(TextWriter writer, ExportElement element, object context, IEnumerable<string> cells)
         {
             GridViewElementExportingEventArgs exporting = new GridViewElementExportingEventArgs(element);
             if (this.ElementExporting != null)
@@ -106,20 +97,8 @@ namespace Telerik.Windows.Controls
                 this.ElementExporting(this, exporting);
             }
 
-            if (format == ExportFormat.Csv)
-            {
-                writer.WriteLine(string.Join(",", cells.Select(c => "\"" + c.Replace("\"", "\"\"") + "\"")));
-            }
-            else if (format == ExportFormat.Html)
-            {
-                string tag = element == ExportElement.HeaderRow ? "th" : "td";
-                writer.WriteLine("<tr style=\"{0}\">{1}</tr>", exporting.Style, string.Concat(cells.Select(c => "<" + tag + ">" + WebUtility.HtmlEncode(c) + "</" + tag + ">")));
-            }
-            else
-            {
-                writer.WriteLine("<Row>{0}</Row>", string.Concat(cells.Select(c => "<Cell><Data ss:Type=\"String\">" + WebUtility.HtmlEncode(c) + "</Data></Cell>")));
-            }
-
+            string tag = element == ExportElement.HeaderRow ? "th" : "td";
+            writer.WriteLine("<tr style=\"{0}\">{1}</tr>", exporting.Style, string.Concat(cells.Select(c => "<" + tag + ">" + WebUtility.HtmlEncode(c) + "</" + tag + ">")));
             if (this.ElementExported != null)
             {
                 this.ElementExported(this, new GridViewElementExportedEventArgs(element, context, writer));
@@ -144,13 +123,6 @@ namespace Telerik.Windows.Controls
             base.InsertItem(index, item);
             this.grid.GridColumns.Insert(index, item);
             item.DataControl = this.grid;
-        }
-
-        protected override void RemoveItem(int index)
-        {
-            this[index].DataControl = null;
-            base.RemoveItem(index);
-            this.grid.GridColumns.RemoveAt(index);
         }
     }
 

@@ -78,7 +78,7 @@ namespace Telerik.Windows.Controls
 
             if (target != null)
             {
-                editor.SetBinding(target, new Binding(property.Name) { Source = item, Mode = readOnly ? BindingMode.OneWay : BindingMode.TwoWay });
+                editor.SetBinding(target, new Binding(property.Name) { Source = item, Mode = readOnly ? BindingMode.OneWay : BindingMode.TwoWay, UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged });
             }
 
             DockPanel row = new DockPanel { Margin = new Thickness(2) };

@@ -9,8 +9,6 @@ namespace Telerik.Windows.Diagrams.Core
         PointerTool = 0,
         ConnectorTool = 1,
         PanTool = 2,
-        PathTool,
-        PencilTool,
         TextTool
     }
 

@@ -5,35 +5,23 @@ namespace Telerik.Windows.Diagrams.Core
     using System.Collections.Generic;
 
     /// <summary>
-    /// A change that can be done and undone again.
+    /// Runs execute to do the change and undo to take it back, each with a null parameter. The name only
+    /// describes the command, and canExecute is ignored: every caller passes null.
     /// </summary>
-    public interface IUndoableCommand
-    {
-        void Execute();
-
-        void Undo();
-    }
-
-    /// <summary>
-    /// Runs execute to do the change and undo to take it back, each with a null parameter; execute is
-    /// skipped while canExecute says no. The name only describes the command.
-    /// </summary>
-    public partial class UndoableDelegateCommand : IUndoableCommand
+    public partial class UndoableDelegateCommand
     {
         private readonly Action<object> execute;
         private readonly Action<object> undo;
-        private readonly Predicate<object> canExecute;
 
         public UndoableDelegateCommand(string name, Action<object> execute, Action<object> undo, Predicate<object> canExecute)
         {
             this.execute = execute;
             this.undo = undo;
-            this.canExecute = canExecute;
         }
 
         public virtual void Execute()
         {
-            if (this.execute != null && (this.canExecute == null || this.canExecute(null)))
+            if (this.execute != null)
             {
                 this.execute(null);
             }
@@ -53,14 +41,14 @@ namespace Telerik.Windows.Diagrams.Core
     /// </summary>
     public partial class CompositeCommand : UndoableDelegateCommand
     {
-        private readonly List<IUndoableCommand> commands = new List<IUndoableCommand>();
+        private readonly List<UndoableDelegateCommand> commands = new List<UndoableDelegateCommand>();
 
         public CompositeCommand(string name, Action<object> execute, Action<object> undo, Predicate<object> canExecute)
             : base(name, execute, undo, canExecute)
         {
         }
 
-        public void AddCommand(IUndoableCommand command)
+        public void AddCommand(UndoableDelegateCommand command)
         {
             this.commands.Add(command);
         }
@@ -88,10 +76,10 @@ namespace Telerik.Windows.Diagrams.Core
     /// </summary>
     public partial class UndoRedoService
     {
-        private readonly Stack<IUndoableCommand> undoStack = new Stack<IUndoableCommand>();
-        private readonly Stack<IUndoableCommand> redoStack = new Stack<IUndoableCommand>();
+        private readonly Stack<UndoableDelegateCommand> undoStack = new Stack<UndoableDelegateCommand>();
+        private readonly Stack<UndoableDelegateCommand> redoStack = new Stack<UndoableDelegateCommand>();
 
-        public void ExecuteCommand(IUndoableCommand command)
+        public void ExecuteCommand(UndoableDelegateCommand command)
         {
             command.Execute();
             this.undoStack.Push(command);
@@ -100,14 +88,14 @@ namespace Telerik.Windows.Diagrams.Core
 
         public void Undo()
         {
-            IUndoableCommand command = this.undoStack.Pop();
+            UndoableDelegateCommand command = this.undoStack.Pop();
             command.Undo();
             this.redoStack.Push(command);
         }
 
         public void Redo()
         {
-            IUndoableCommand command = this.redoStack.Pop();
+            UndoableDelegateCommand command = this.redoStack.Pop();
             command.Execute();
             this.undoStack.Push(command);
         }

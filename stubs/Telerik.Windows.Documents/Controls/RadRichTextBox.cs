@@ -13,9 +13,9 @@ namespace Telerik.Windows.Controls
     using Model = Telerik.Windows.Documents.Model;
 
     /// <summary>
-    /// Shows a RadDocument page by page (Paged) or as one scrolling column, and prints it. The
-    /// stand-in only shows documents: IsReadOnly, IsSelectionEnabled and IsSpellCheckingEnabled
-    /// change nothing.
+    /// Shows a RadDocument page by page, as the reader does by default, and prints it. The stand-in
+    /// only shows documents: IsReadOnly, IsSelectionEnabled, IsSpellCheckingEnabled and LayoutMode
+    /// (always Paged) change nothing.
     /// </summary>
     public class RadRichTextBox : FlowDocumentReader
     {
@@ -29,18 +29,7 @@ namespace Telerik.Windows.Controls
 
         public bool IsSpellCheckingEnabled { get; set; }
 
-        public Model.DocumentLayoutMode LayoutMode
-        {
-            get
-            {
-                return this.ViewingMode == FlowDocumentReaderViewingMode.Scroll ? Model.DocumentLayoutMode.Flow : Model.DocumentLayoutMode.Paged;
-            }
-
-            set
-            {
-                this.ViewingMode = value == Model.DocumentLayoutMode.Paged ? FlowDocumentReaderViewingMode.Page : FlowDocumentReaderViewingMode.Scroll;
-            }
-        }
+        public Model.DocumentLayoutMode LayoutMode { get; set; }
 
         public new Model.RadDocument Document
         {

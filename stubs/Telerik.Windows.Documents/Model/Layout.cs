@@ -5,7 +5,6 @@ namespace Telerik.Windows.Documents.Model
 
     public enum DocumentLayoutMode
     {
-        Flow,
         Paged,
     }
 
@@ -49,29 +48,20 @@ namespace Telerik.Windows.Documents.Model
         public static readonly PointF Empty;
     }
 
+    /// <summary>
+    /// The size a document is measured with and reports; no one reads its extent.
+    /// </summary>
     public struct SizeF
     {
-        public SizeF(float width, float height)
-        {
-            this.Width = width;
-            this.Height = height;
-        }
-
-        public float Width;
-
-        public float Height;
     }
 
+    /// <summary>
+    /// The area a document is arranged in; no one reads it.
+    /// </summary>
     public struct RectangleF
     {
         public RectangleF(PointF location, SizeF size)
         {
-            this.Location = location;
-            this.Size = size;
         }
-
-        public PointF Location;
-
-        public SizeF Size;
     }
 }

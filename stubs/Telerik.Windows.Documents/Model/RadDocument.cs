@@ -10,7 +10,7 @@ namespace Telerik.Windows.Documents.Model
     /// </summary>
     public class RadDocument
     {
-        public static readonly SizeF MAX_DOCUMENT_SIZE = new SizeF(float.MaxValue, float.MaxValue);
+        public static readonly SizeF MAX_DOCUMENT_SIZE;
 
         public Collection<Section> Sections { get; } = new Collection<Section>();
 
