@@ -454,8 +454,8 @@ namespace NetworkDesignTool.Diagram
             }
 
             // Links are queued before shapes, so each link is removed while both its ends still
-            // exist.
-            connections.ForEach(con => compositeRemoveItemsCommand.AddCommand(CreateRemoveConnectionCommand(con, diagramGraphSource)));
+            // exist. A link between two selected shapes, or selected itself too, is queued once.
+            connections.Distinct().ToList().ForEach(con => compositeRemoveItemsCommand.AddCommand(CreateRemoveConnectionCommand(con, diagramGraphSource)));
             shapes.ForEach(con => compositeRemoveItemsCommand.AddCommand(CreateRemoveShapeCommand(con, diagramGraphSource)));
 
             UndoRedoService.ExecuteCommand(compositeRemoveItemsCommand);
