@@ -26,6 +26,12 @@ namespace Telerik.Windows.Controls
         private Action<Point> drag;
         private Action<Point> drop;
 
+        private static readonly RoutedEvent ConnectionManipulationStartedEvent = EventManager.RegisterRoutedEvent(
+            "ConnectionManipulationStarted", RoutingStrategy.Bubble, typeof(EventHandler<ManipulationRoutedEventArgs>), typeof(RadDiagram));
+
+        private static readonly RoutedEvent ConnectionManipulationCompletedEvent = EventManager.RegisterRoutedEvent(
+            "ConnectionManipulationCompleted", RoutingStrategy.Bubble, typeof(EventHandler<ManipulationRoutedEventArgs>), typeof(RadDiagram));
+
         public event EventHandler<ManipulationRoutedEventArgs> ConnectionManipulationStarted;
 
         /// <summary>
@@ -266,7 +272,7 @@ namespace Telerik.Windows.Controls
             this.surface.Children.Add(connection);
             if (this.ConnectionManipulationStarted != null)
             {
-                this.ConnectionManipulationStarted(this, new ManipulationRoutedEventArgs(connection, source, ManipulationStatus.Detached));
+                this.ConnectionManipulationStarted(this, new ManipulationRoutedEventArgs(ConnectionManipulationStartedEvent, connection, source, ManipulationStatus.Detached));
             }
 
             this.drag = point =>
@@ -279,7 +285,7 @@ namespace Telerik.Windows.Controls
                 this.surface.Children.Remove(connection);
                 RadDiagramShapeBase target = this.ItemAt(this.InputHitTest(point) as DependencyObject) as RadDiagramShapeBase;
                 target = target == source ? null : target;
-                ManipulationRoutedEventArgs args = new ManipulationRoutedEventArgs(connection, target, source != null && target != null ? ManipulationStatus.Attaching : ManipulationStatus.Detached);
+                ManipulationRoutedEventArgs args = new ManipulationRoutedEventArgs(ConnectionManipulationCompletedEvent, connection, target, source != null && target != null ? ManipulationStatus.Attaching : ManipulationStatus.Detached);
                 if (this.ConnectionManipulationCompleted != null)
                 {
                     this.ConnectionManipulationCompleted(this, args);

@@ -10,7 +10,8 @@ namespace Telerik.Windows.Controls.Diagrams
     /// </summary>
     public partial class ManipulationRoutedEventArgs : RoutedEventArgs
     {
-        internal ManipulationRoutedEventArgs(IConnection connection, IShape shape, ManipulationStatus status)
+        internal ManipulationRoutedEventArgs(RoutedEvent routedEvent, IConnection connection, IShape shape, ManipulationStatus status)
+            : base(routedEvent)
         {
             this.Connection = connection;
             this.Shape = shape;
