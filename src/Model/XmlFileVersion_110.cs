@@ -367,9 +367,11 @@ namespace NetworkDesignTool.Model
                     {
                         // Listening is paused while the selections are rebuilt from stored IDs, so
                         // that filling them is not handled as a user edit. A device whose UID
-                        // matches no node is left untouched.
+                        // matches no node is left untouched. The profile the setter preselects is
+                        // dropped, so only the stored ones are selected.
                         device.StopListenItemsChanged();
                         device.ConnectedDevice = node;
+                        device.SelectedItems.Clear();
                         if (node is CameraNodeViewModel)
                         {
                             NetworkCameraProperty camera = node.Property as NetworkCameraProperty;
