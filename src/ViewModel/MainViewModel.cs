@@ -1449,7 +1449,7 @@ namespace NetworkDesignTool.ViewModel
             arrangeGroup.Text = Resources.Arrange;
             // Align
             SplitButtonViewModel alignBtn = this.GetSplitButton("menu/align1", Resources.Align, DiagramCommands.Align);
-            alignBtn.CommandParameter = Resources.Left;
+            alignBtn.CommandParameter = "Left";
             MenuItemViewModel item = this.GetMenuItem("menu/align1", Resources.Align + " " + Resources.Left, DiagramCommands.Align, "Left");
             alignBtn.SplitSubMenus.Add(item);
             item = this.GetMenuItem("menu/align4", Resources.Align + " " + Resources.Center, DiagramCommands.Align, "Center");

@@ -1,12 +1,16 @@
 namespace NetworkDesignTool.Tests
 {
+    using System.Collections;
     using System.Collections.Generic;
+    using System.Globalization;
     using System.IO;
     using System.Linq;
     using System.Reflection;
     using System.Reflection.Metadata;
     using System.Reflection.PortableExecutable;
+    using System.Resources;
     using NetworkDesignTool.Lang;
+    using NetworkDesignTool.ViewModel;
     using Xunit;
 
     public class ResourcesTests
@@ -64,6 +68,25 @@ namespace NetworkDesignTool.Tests
             foreach (string key in keys)
             {
                 Assert.False(string.IsNullOrEmpty(Resources.ResourceManager.GetString(key, Resources.Culture)), key);
+            }
+        }
+
+        /// <summary>
+        /// Every language the Options window offers, English aside, holds every key of the English
+        /// file in its own satellite assembly.
+        /// </summary>
+        [Fact]
+        public void EveryOfferedLanguageHoldsEveryKey()
+        {
+            ResourceSet english = Resources.ResourceManager.GetResourceSet(CultureInfo.InvariantCulture, true, false);
+            foreach (LocalizationInfo language in new OptionsViewModel().SupportedLanguages.Where(l => l.Language != "en"))
+            {
+                ResourceSet translated = Resources.ResourceManager.GetResourceSet(new CultureInfo(language.Language), true, false);
+                Assert.True(translated != null, language.Language);
+                foreach (DictionaryEntry entry in english)
+                {
+                    Assert.True(translated.GetString((string)entry.Key) != null, language.Language + ": " + entry.Key);
+                }
             }
         }
     }
