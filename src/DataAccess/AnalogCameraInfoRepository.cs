@@ -27,8 +27,7 @@ namespace NetworkDesignTool.DataAccess
         public AnalogCameraInfoRepository(string infoDB)
         {
            
-            // The four dictionaries are created before LoadInfo because LoadInfo adds to them. If
-            // loading fails, they stay empty rather than null.
+            // The four dictionaries are created before LoadInfo because LoadInfo adds to them.
             this.FundamentalFilterDictionary = new FilterDictionary();
             this.HardwareFilterDictionary = new FilterDictionary();
             this.LensImagingFilterDictionary = new FilterDictionary();
@@ -67,8 +66,8 @@ namespace NetworkDesignTool.DataAccess
 
         public override void LoadInfo(string infoDB)
         {
-            // Any exception ends loading silently. Cameras and filter values read before the
-            // failure are kept; the rest are simply absent.
+            // Any exception ends loading and reaches the caller as an ApplicationException that
+            // names the database.
             try
             {
                 // System.Data.SQLite resolves |DataDirectory| from the AppDomain's DataDirectory
@@ -206,8 +205,9 @@ namespace NetworkDesignTool.DataAccess
                 conn.Close();
 
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                throw new ApplicationException("Cannot load " + infoDB, e);
             }
         }
 

@@ -31,8 +31,8 @@ namespace NetworkDesignTool.DataAccess
         /// </summary>
         private void LoadBandwindInfo(string bandWidthInfoDB)
         {
-            // Any exception ends the load. Rows added before it stay in the tree and the rest are
-            // not read.
+            // Any exception ends the load and reaches the caller as an ApplicationException that
+            // names the database.
             try
             {
                 // bandWidthInfoDB is a file name resolved against the |DataDirectory| folder.
@@ -84,6 +84,7 @@ namespace NetworkDesignTool.DataAccess
             }
             catch (Exception ex)
             {
+                throw new ApplicationException("Cannot load " + bandWidthInfoDB, ex);
             }
         }
 

@@ -27,9 +27,8 @@ namespace NetworkDesignTool.DataAccess
 
         /// <summary>
         /// Reads each CALDAVIO row of CMS_PERFORMANCE_COMMON, then the matching rows of five more tables
-        /// keyed by Model, and stores one CaldavioInfo per model. Any exception ends the load silently
-        /// through the empty catch. Models added before the failure stay in infoList and the rest
-        /// are absent.
+        /// keyed by Model, and stores one CaldavioInfo per model. Any exception ends the load and
+        /// reaches the caller as an ApplicationException that names the database.
         /// </summary>
         public override void LoadInfo(string infoDB)
         {
@@ -94,7 +93,10 @@ namespace NetworkDesignTool.DataAccess
                 reader0.Close();
                 conn.Close();
             }
-            catch (Exception) { }
+            catch (Exception e)
+            {
+                throw new ApplicationException("Cannot load " + infoDB, e);
+            }
         }
 
         /// <summary>
@@ -160,7 +162,7 @@ namespace NetworkDesignTool.DataAccess
             caldavioInfo.SupportedDevices = TranslateConfigValue(reader.GetString(reader.GetOrdinal("Supported devices")));
             caldavioInfo.MaximumNumberOfMediaGatewaysPerSystem = TranslateConfigValue(reader.GetString(reader.GetOrdinal("Maximum number of Media Gateways per system")));
             caldavioInfo.MaximumNumberOfCamerasPerMediaGateway = TranslateConfigValue(reader.GetString(reader.GetOrdinal("Maximum number of cameras per Media Gateway")));
-            caldavioInfo.MaximumNumberOfClientsPerMediaGateway = reader.GetString(reader.GetOrdinal("Maximum number of clients per Media Gateway"));
+            caldavioInfo.MaximumNumberOfClientsPerMediaGateway = TranslateConfigValue(reader.GetString(reader.GetOrdinal("Maximum number of clients per Media Gateway")));
             caldavioInfo.Modules = TranslateConfigValue(reader.GetString(reader.GetOrdinal("Modules")));
             caldavioInfo.Connections = TranslateConfigValue(reader.GetString(reader.GetOrdinal("Connections")));
 

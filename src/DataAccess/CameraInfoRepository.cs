@@ -63,8 +63,8 @@ namespace NetworkDesignTool.DataAccess
         }
 
         /// <summary>
-        /// Any exception ends loading silently, and whatever was added before it stays in the
-        /// lists. Camera_Configuration must be read before Camera, because each camera's
+        /// Any exception ends loading and reaches the caller as an ApplicationException that names
+        /// the database. Camera_Configuration must be read before Camera, because each camera's
         /// Camera_Select rows are resolved through configList.
         /// </summary>
         public override void LoadInfo(string infoDB)
@@ -183,8 +183,10 @@ namespace NetworkDesignTool.DataAccess
 
                 connection.Close();
             }
-            catch (Exception)
-            { }
+            catch (Exception e)
+            {
+                throw new ApplicationException("Cannot load " + infoDB, e);
+            }
         }
 
         /// <summary>

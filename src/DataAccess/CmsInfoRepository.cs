@@ -18,8 +18,8 @@ namespace NetworkDesignTool.DataAccess
     {
         public CmsInfoRepository(string infoDB)
         {
-            // Loading runs in the constructor. Any exception ends the load silently, and models
-            // added before it stay in infoList.
+            // Loading runs in the constructor. Any exception ends the load and reaches the
+            // caller.
             LoadInfo(infoDB);
         }
         public void AddCmsInfo(string modelName, CmsInfo info)
@@ -104,8 +104,9 @@ namespace NetworkDesignTool.DataAccess
                 reader.Close();
                 dbConnection.Close();
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                throw new ApplicationException("Cannot load " + infoDB, e);
             }
         }
 

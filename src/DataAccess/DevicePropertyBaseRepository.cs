@@ -38,6 +38,7 @@ namespace NetworkDesignTool.DataAccess
             // A null XmlResolver stops the reader from fetching external DTDs or entities.
             XmlReader reader = new XmlTextReader(fileStream) { XmlResolver = null };
             XDocument document = XDocument.Load(reader);
+            reader.Close();
             // The root element must be <devices>. Otherwise Element returns null and Elements
             // throws.
             IEnumerable<XElement> devices = document.Element("devices").Elements("device");

@@ -34,8 +34,8 @@ namespace NetworkDesignTool.DataAccess
 
         public override void LoadInfo(string infoDB)
         {
-            // Any exception ends loading and is swallowed, so models read before the failure stay
-            // loaded and the rest are missing.
+            // Any exception ends loading and reaches the caller as an ApplicationException that
+            // names the database.
             try
             {
                 SQLiteConnection connection = new SQLiteConnection("Data Source=|DataDirectory|" + infoDB);
@@ -116,8 +116,9 @@ namespace NetworkDesignTool.DataAccess
                 connection.Close();
 
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                throw new ApplicationException("Cannot load " + infoDB, e);
             }
         }
 
@@ -205,9 +206,9 @@ namespace NetworkDesignTool.DataAccess
             //USB Backup
             var strTmp = TranslateConfigValue(reader.GetString(reader.GetOrdinal("USB Backup")));
             info.StrUSBBackup = strTmp; ;
-            // The flag compares the translated text, so it is true only when that text is exactly
-            // "Yes" or "yes".
-            info.USBBackup = (strTmp.Equals("Yes") || strTmp.Equals("yes")) ? true : false;
+            // The flag compares the translated text, so it is true when that text is Resources.Yes
+            // or an untranslated "yes".
+            info.USBBackup = (strTmp.Equals(Resources.Yes) || strTmp.Equals("yes")) ? true : false;
 
             // Backup File Format
             info.BackupFileFormat = TranslateConfigValue(reader.GetString(reader.GetOrdinal("Backup File Format")));
@@ -215,7 +216,7 @@ namespace NetworkDesignTool.DataAccess
             // Audio Support
             strTmp = TranslateConfigValue(reader.GetString(reader.GetOrdinal("Audio Support")));
             info.StrAudioSupport = strTmp;
-            info.AudioSupport = (strTmp.Equals("Yes") || strTmp.Equals("yes")) ? true : false;
+            info.AudioSupport = (strTmp.Equals(Resources.Yes) || strTmp.Equals("yes")) ? true : false;
 
             // Audio Compression
             info.AudioCompression = TranslateConfigValue(reader.GetString(reader.GetOrdinal("Audio Compression")));
@@ -244,12 +245,12 @@ namespace NetworkDesignTool.DataAccess
             // Event Notification via E-mail
             strTmp = TranslateConfigValue(reader.GetString(reader.GetOrdinal("Event Notification via E-mail")));
             info.StrEventNotificationViaEmail = strTmp;
-            info.EventNotificationViaEmail = (strTmp.Equals("Yes") || strTmp.Equals("yes")) ? true : false;
+            info.EventNotificationViaEmail = (strTmp.Equals(Resources.Yes) || strTmp.Equals("yes")) ? true : false;
 
             // Automatic Self Upgrade
             strTmp = TranslateConfigValue(reader.GetString(reader.GetOrdinal("Automatic Self Upgrade")));
             info.StrAutomaticSelfUpgrade = strTmp;
-            info.AutomaticSelfUpgrade = (strTmp.Equals("Yes") || strTmp.Equals("yes")) ? true : false;
+            info.AutomaticSelfUpgrade = (strTmp.Equals(Resources.Yes) || strTmp.Equals("yes")) ? true : false;
         }
 
         /// <summary>

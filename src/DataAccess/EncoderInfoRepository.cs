@@ -129,8 +129,9 @@ namespace NetworkDesignTool.DataAccess
                 reader.Close();
                 dbConnection.Close();
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                throw new ApplicationException("Cannot load " + infoDB, e);
             }
         }
 

@@ -27,8 +27,8 @@ namespace NetworkDesignTool.DataAccess
 
         public override void LoadInfo(string infoDB)
         {
-            // Any exception ends loading and is swallowed; models already added stay, and the
-            // remaining rows are skipped.
+            // Any exception ends loading and reaches the caller as an ApplicationException that
+            // names the database.
             try
             {
                 SQLiteConnection con = new SQLiteConnection(@"Data Source=|DataDirectory|" + infoDB);
@@ -93,8 +93,9 @@ namespace NetworkDesignTool.DataAccess
                 rdr.Close();
                 con.Close();
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                throw new ApplicationException("Cannot load " + infoDB, e);
             }
         }
 
@@ -182,13 +183,13 @@ namespace NetworkDesignTool.DataAccess
             nvrInfo.MaxStorageCapacity = TranslateConfigValue(reader.GetString(reader.GetOrdinal("Max. Storage Capacity")));
             string tUSBBackup = TranslateConfigValue(reader.GetString(reader.GetOrdinal("USB Backup")));
             nvrInfo.StrUSBBackup = tUSBBackup;
-            // The flag is set from the translated text. It is true only when Resources.Yes reads
-            // "Yes" or "yes" in the current language.
-            nvrInfo.USBBackup = (tUSBBackup.Equals("Yes") || tUSBBackup.Equals("yes") == true) ? true : false;
+            // The flag is set from the translated text. It is true when that text is Resources.Yes
+            // or an untranslated "yes".
+            nvrInfo.USBBackup = (tUSBBackup.Equals(Resources.Yes) || tUSBBackup.Equals("yes") == true) ? true : false;
             nvrInfo.BackupFileFormat = TranslateConfigValue(reader.GetString(reader.GetOrdinal("Backup File Format")));
             string strAudioSupport = TranslateConfigValue(reader.GetString(reader.GetOrdinal("Audio Support")));
             nvrInfo.StrAudioSupport = strAudioSupport;
-            nvrInfo.AudioSupport = (strAudioSupport.Equals("Yes") || strAudioSupport.Equals("yes") == true) ? true : false;
+            nvrInfo.AudioSupport = (strAudioSupport.Equals(Resources.Yes) || strAudioSupport.Equals("yes") == true) ? true : false;
             nvrInfo.AudioCompression = TranslateConfigValue(reader.GetString(reader.GetOrdinal("Audio Compression")));
 
             nvrInfo.AlarmIO = TranslateConfigValue(reader.GetString(reader.GetOrdinal("Alarm I/O")));
@@ -210,10 +211,10 @@ namespace NetworkDesignTool.DataAccess
 
             string tEventNotificationViaEmail = TranslateConfigValue(reader.GetString(reader.GetOrdinal("Event Notification via E-mail")));
             nvrInfo.StrEventNotificationViaEmail = tEventNotificationViaEmail;
-            nvrInfo.EventNotificationViaEmail = (tEventNotificationViaEmail.Equals("Yes") || tEventNotificationViaEmail.Equals("yes") == true) ? true : false;
+            nvrInfo.EventNotificationViaEmail = (tEventNotificationViaEmail.Equals(Resources.Yes) || tEventNotificationViaEmail.Equals("yes") == true) ? true : false;
             string tStrAutomaticSelfUpgrade = TranslateConfigValue(reader.GetString(reader.GetOrdinal("Automatic Self Upgrade")));
             nvrInfo.StrAutomaticSelfUpgrade = tStrAutomaticSelfUpgrade;
-            nvrInfo.AutomaticSelfUpgrade = (tStrAutomaticSelfUpgrade.Equals("Yes") || tStrAutomaticSelfUpgrade.Equals("yes") == true) ? true : false;
+            nvrInfo.AutomaticSelfUpgrade = (tStrAutomaticSelfUpgrade.Equals(Resources.Yes) || tStrAutomaticSelfUpgrade.Equals("yes") == true) ? true : false;
         }
 
         /// <summary>

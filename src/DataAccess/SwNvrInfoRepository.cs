@@ -30,8 +30,8 @@ namespace NetworkDesignTool.DataAccess
 
         public override void LoadInfo(string infoDB)
         {
-            // Any exception ends loading and is swallowed, so models read before the failing row
-            // stay in infoList and later rows are never read.
+            // Any exception ends loading and reaches the caller as an ApplicationException that
+            // names the database.
             try
             {
                 SQLiteConnection con = new SQLiteConnection(@"Data Source=|DataDirectory|" + infoDB);
@@ -56,8 +56,9 @@ namespace NetworkDesignTool.DataAccess
                 rdr.Close();
                 con.Close();
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                throw new ApplicationException("Cannot load " + infoDB, e);
             }
         }
 

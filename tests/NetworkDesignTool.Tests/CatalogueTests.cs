@@ -4,9 +4,11 @@ namespace NetworkDesignTool.Tests
     using System.Collections;
     using System.Collections.Generic;
     using System.ComponentModel;
+    using System.Globalization;
     using System.IO;
     using System.Linq;
     using System.Resources;
+    using System.Threading;
     using System.Xml.Linq;
     using NetworkDesignTool.Common.DataType;
     using NetworkDesignTool.Common.Pattern;
@@ -34,6 +36,7 @@ namespace NetworkDesignTool.Tests
             Assert.Equal("4.45 ~ 89mm", info.FocalLength);
             Assert.Equal("H.264, MJPEG", info.VideoCompression);
             Assert.Equal(4, db.FundamentalFilterDictionary.Filters["Camera Type"].Count);
+            Assert.Throws<ApplicationException>(() => new CameraInfoRepository(Db + "Encoder.db"));
         }
 
         [Fact]
@@ -47,6 +50,7 @@ namespace NetworkDesignTool.Tests
             Assert.Equal(Resources.Yes, info.MotionDetection);
             Assert.Equal(Resources.Yes, info.PrivacyMasking);
             Assert.Contains("PTZ", db.FundamentalFilterDictionary.Filters["Camera Type"]);
+            Assert.Throws<ApplicationException>(() => new AnalogCameraInfoRepository(Db + "Encoder.db"));
         }
 
         [Fact]
@@ -57,6 +61,7 @@ namespace NetworkDesignTool.Tests
             Assert.NotNull(db.GetInfo("QVL-EN101"));
             Assert.Equal("4", ((EncoderInfo)db.GetInfo("QVL-EN104")).NumberOfChannels);
             Assert.Contains("Rack-mount", db.FundamentalFilterDictionary.Filters["Encoder Type"]);
+            Assert.Throws<ApplicationException>(() => new EncoderInfoRepository(Db + "Camera.db"));
         }
 
         [Fact]
@@ -71,6 +76,8 @@ namespace NetworkDesignTool.Tests
             Assert.Equal(40, info.MaxUserForLiveMulticast);
             Assert.Equal("H.264, M-JPEG, MPEG-4", info.StrVideoCodecs);
             Assert.Equal(new[] { "8", "16" }, db.FundamentalFilterDictionary.Filters["Number of Video Input"]);
+            Assert.Throws<ApplicationException>(() => new NvrInfoRepository(Db + "Camera.db"));
+            InCulture("ko", () => Assert.True(((NvrInfo)new NvrInfoRepository(Db + "Recorder.db").GetInfo("QVL-RN416")).USBBackup));
         }
 
         [Fact]
@@ -84,6 +91,7 @@ namespace NetworkDesignTool.Tests
             Assert.Equal(400, info.MaxRecordingBitRate);
             Assert.Equal(Resources.Intel_core_i7, info.CPU);
             Assert.Equal(2, db.FundamentalFilterDictionary.Filters["Max. number of channels"].Count);
+            Assert.Throws<ApplicationException>(() => new SwNvrInfoRepository(Db + "Camera.db"));
         }
 
         [Fact]
@@ -97,6 +105,8 @@ namespace NetworkDesignTool.Tests
             Assert.Equal("H.264, MPEG-4", info.StrVideoCodecs);
             Assert.Equal(Resources.RS_485_control, info.PTZControl);
             Assert.Equal(2, db.InterfaceFilterDictionary.Filters["PTZ Control"].Count);
+            Assert.Throws<ApplicationException>(() => new DvrInfoRepository(Db + "Camera.db"));
+            InCulture("ko", () => Assert.True(((DvrInfo)new DvrInfoRepository(Db + "Recorder.db").GetInfo("QVL-RD508")).AudioSupport));
         }
 
         [Fact]
@@ -111,6 +121,8 @@ namespace NetworkDesignTool.Tests
             Assert.All(new[] { "CALDAVIO-System Manager", "CALDAVIO-Media Gateway", "CALDAVIO-Console" }, m => Assert.NotNull(caldavio.GetInfo(m)));
             Assert.Equal(Resources.Default_4_Media_Gateway, ((CaldavioInfo)caldavio.GetInfo("CALDAVIO-Standalone")).MaximumNumberOfMediaGatewaysPerSystem);
             Assert.Null(caldavio.GetInfo("QVL-CMS100"));
+            Assert.Throws<ApplicationException>(() => new CmsInfoRepository(Db + "Camera.db"));
+            Assert.Throws<ApplicationException>(() => new CaldavioInfoRepository(Db + "Camera.db"));
         }
 
         [Fact]
@@ -137,6 +149,7 @@ namespace NetworkDesignTool.Tests
             Assert.Equal(59.326, profile.BandwidthMbps, 3);
             profile.Resolution = profile.ResolutionsRange.Last().Resolution;
             Assert.Equal("320X240", profile.Resolution.ToString());
+            Assert.Throws<ApplicationException>(() => new BandwidthInfoRepository(Db + "Camera.db"));
         }
 
         /// <summary>
@@ -204,6 +217,23 @@ namespace NetworkDesignTool.Tests
             Assert.NotEmpty(file.Descendants("LinkViewModel"));
             Assert.All(refs, r => Assert.Contains(r.Value, uids));
             Assert.All(nodes.Select(n => n.Element("Property")).Where(p => p != null), p => Assert.Contains((string)p.Element("DeviceName"), names));
+        }
+
+        /// <summary>
+        /// Runs the action with the thread's UI culture, which Lang.Resources reads, set to the language.
+        /// </summary>
+        private static void InCulture(string language, Action action)
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentUICulture;
+            Thread.CurrentThread.CurrentUICulture = new CultureInfo(language);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentUICulture = culture;
+            }
         }
 
         /// <summary>
