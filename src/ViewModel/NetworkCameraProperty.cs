@@ -200,7 +200,8 @@ namespace NetworkDesignTool.ViewModel
         /// <summary>
         /// Sets the default layout: profile 0 MJPEG, profiles 1 to 8 H.264, profile 9 MOBILE. A
         /// codec, framerate or resolution is applied only when the profile's range contains it;
-        /// otherwise the profile keeps its own value.
+        /// otherwise the profile keeps its own value, but for MOBILE's 320x240, whose place the
+        /// last resolution of the range then takes.
         /// </summary>
         private void SetDefaultProfiles()
         {
@@ -243,7 +244,10 @@ namespace NetworkDesignTool.ViewModel
                 {
                     this.videoProfiles[9].Resolution = target;
                 }
-                this.videoProfiles[9].Resolution = this.videoProfiles[9].ResolutionsRange.Last().Resolution;
+                else
+                {
+                    this.videoProfiles[9].Resolution = this.videoProfiles[9].ResolutionsRange.Last().Resolution;
+                }
                 if (this.videoProfiles[9].FrameratesRange.Contains(new FramerateRange(5)))
                 {
                     this.videoProfiles[9].Framerate = 5;

@@ -31,7 +31,7 @@ namespace NetworkDesignTool.ViewModel
         }
     }
 
-    public class VideoResolutionRange
+    public class VideoResolutionRange:IEquatable<VideoResolutionRange>
     {
         public string Name { get; set; }
         public VideoResolution Resolution { get; set; }
@@ -48,8 +48,7 @@ namespace NetworkDesignTool.ViewModel
         }
 
         /// <summary>
-        /// The class is not IEquatable, so this runs only when called directly. It matches on width
-        /// and height, not Name.
+        /// Matches on width and height, not Name, so Contains finds a resolution in a list.
         /// </summary>
         public bool Equals(VideoResolutionRange other)
         {

@@ -101,6 +101,7 @@ namespace NetworkDesignTool.ViewModel
                 if ( this.bandwidthType != value)
                 {
                     this.bandwidthType = value;
+                    this.OnPropertyChanged("BandwidthType");
                     // A new type reloads the table and rebuilds every list, so codec, resolution
                     // and framerate fall back to the first entries of the new table.
                     this.bandwidthInfo = Singleton<DataManager>.Instance.BandwidthDB.GetBandwidthInfo(this.bandwidthType);
@@ -120,11 +121,11 @@ namespace NetworkDesignTool.ViewModel
                     this.codec = value;
                     this.OnPropertyChanged("Codec");
 
-                    // MJPEG offers no bitrate type choice.
+                    // MJPEG offers no bitrate type choice, and an inactive profile keeps it locked.
                     if (this.codec == VideoCodec.MJPEG)
                         this.IsBitrateTypeActive = false;
                     else
-                        this.IsBitrateTypeActive = true;
+                        this.IsBitrateTypeActive = this.isActive;
 
                     // Resolutions are rebuilt before BitrateType is reset, so SetDefaultKbps looks
                     // up the new codec's entries. If BitrateType is already VBR, the assignment
