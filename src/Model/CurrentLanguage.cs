@@ -59,6 +59,7 @@ namespace NetworkDesignTool.Model
                 // A missing value reads as "English". A value that is not a string makes the cast
                 // throw, and the catch below then returns "en".
                 string lang = (string)key.GetValue(REGISTRY_ENTRY_NAME, "English");
+                key.Close();
                 if (lang == "English")
                 {
                     return DEFAULT_LANGUAGE;
@@ -125,7 +126,7 @@ namespace NetworkDesignTool.Model
                 // On the first save the key is created, then opened for writing.
                 if (key == null)
                 {
-                    key = Registry.CurrentUser.CreateSubKey(REGISTRY_PATH);
+                    Registry.CurrentUser.CreateSubKey(REGISTRY_PATH).Close();
                     key = Registry.CurrentUser.OpenSubKey(REGISTRY_PATH, true);
                 }
                 // Any code not listed below, including null, is saved as "English" and loads back
@@ -172,6 +173,7 @@ namespace NetworkDesignTool.Model
                     lang = "Italian";
                 }
                 key.SetValue(REGISTRY_ENTRY_NAME, lang, RegistryValueKind.String);
+                key.Close();
             }
             catch (Exception ex)
             {

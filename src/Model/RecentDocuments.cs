@@ -42,7 +42,7 @@ namespace NetworkDesignTool.Model
 
                 if (key == null)
                 {
-                    key = Registry.CurrentUser.CreateSubKey(REGISTRY_PATH);
+                    Registry.CurrentUser.CreateSubKey(REGISTRY_PATH).Close();
                     // Reopens the new key with write access for the SetValue calls.
                     key = Registry.CurrentUser.OpenSubKey(REGISTRY_PATH, true);
                 }
@@ -64,6 +64,7 @@ namespace NetworkDesignTool.Model
                         // path expanded.
                         key.SetValue(entryName, entryValue, RegistryValueKind.ExpandString);
                     }
+                    key.Close();
                 }
             }
             catch (Exception ex)
@@ -132,6 +133,7 @@ namespace NetworkDesignTool.Model
                         }
                         fileNames.Add(entryValue);
                     }
+                    key.Close();
                 }
             }
             catch (Exception ex)

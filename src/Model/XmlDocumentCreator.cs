@@ -94,7 +94,7 @@ namespace NetworkDesignTool.Model
                 }
                 catch (Exception e)
                 {
-                    
+                    System.Diagnostics.Trace.WriteLine("Loading project file failed: " + e.Message);
                 }
 
                 // Null when the content fails to deserialize as the named version.

@@ -224,6 +224,11 @@ namespace NetworkDesignTool.Model
                 }
             }
 
+            // A file with no pages opens as one empty document, as a new project does.
+            if (this.Pages.Count == 0)
+            {
+                mainViewModel.AddDocument(null);
+            }
             // The first loaded page is shown when loading ends.
             mainViewModel.SelectedDocument = mainViewModel.Documents[0];
 

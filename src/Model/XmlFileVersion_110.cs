@@ -227,6 +227,11 @@ namespace NetworkDesignTool.Model
                     Initialize_Ssms(page, document.Source);
                 }
             }
+            // A file with no pages opens as one empty document, as a new project does.
+            if (Pages.Count == 0)
+            {
+                mainViewModel.AddDocument(null);
+            }
             mainViewModel.SelectedDocument = mainViewModel.Documents[0];
 
             return true;
