@@ -43,7 +43,8 @@ namespace NetworkDesignTool.DataAccess
                 // command1 runs the per-model queries while reader0 is still open on the same
                 // connection.
                 SQLiteCommand command1 = new SQLiteCommand(conn);
-                command0.CommandText = "SELECT * FROM CMS_PERFORMANCE_COMMON WHERE Type=\"CALDAVIO\"";
+                command0.CommandText = "SELECT * FROM CMS_PERFORMANCE_COMMON WHERE Type=@type";
+                command0.Parameters.AddWithValue("@type", "CALDAVIO");
                 SQLiteDataReader reader0 = command0.ExecuteReader();
                 while (reader0.Read())
                 {

@@ -39,7 +39,8 @@ namespace NetworkDesignTool.DataAccess
                 SQLiteCommand readCommand = new SQLiteCommand(dbConnection);
                 SQLiteCommand readCommand2 = new SQLiteCommand(dbConnection);
 
-                readCommand.CommandText = "SELECT * FROM CMS_PERFORMANCE_COMMON WHERE Type=\"CMS\"";
+                readCommand.CommandText = "SELECT * FROM CMS_PERFORMANCE_COMMON WHERE Type=@type";
+                readCommand.Parameters.AddWithValue("@type", "CMS");
                 SQLiteDataReader reader = readCommand.ExecuteReader();
                 while (reader.Read())
                 {

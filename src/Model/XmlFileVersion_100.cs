@@ -414,10 +414,12 @@ namespace NetworkDesignTool.Model
                     if (deviceViewModel != null)
                     {
                         // Listening is off while the selection lists are filled, so these adds are
-                        // not handled as item changes.
+                        // not handled as item changes. The profile the setter preselects is
+                        // dropped, so only the stored ones are selected.
                         device.StopListenItemsChanged();
 
                         device.ConnectedDevice = deviceViewModel;
+                        device.SelectedItems.Clear();
 
                         if (deviceViewModel is CameraNodeViewModel)
                         {
