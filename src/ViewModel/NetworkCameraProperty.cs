@@ -200,8 +200,8 @@ namespace NetworkDesignTool.ViewModel
         /// <summary>
         /// Sets the default layout: profile 0 MJPEG, profiles 1 to 8 H.264, profile 9 MOBILE. A
         /// codec, framerate or resolution is applied only when the profile's range contains it;
-        /// otherwise the profile keeps its own value, but for MOBILE's 320x240, whose place the
-        /// last resolution of the range then takes.
+        /// otherwise the profile keeps its own value, except that MOBILE takes the last resolution
+        /// of its range when 320x240 is missing.
         /// </summary>
         private void SetDefaultProfiles()
         {
