@@ -244,34 +244,34 @@ namespace NetworkDesignTool.Diagram
         /// </summary>
         private bool CheckGroupPortUsage(NodeViewModel sourceNode, NodeViewModel targetNode)
         {
-            int sourceQuantity = 0;
-            int targetQuantity = 0;
+            int deviceQuantity = 0;
+            int freePortCount = 0;
 
                 if (sourceNode is SwitchNodeViewModel && targetNode is CameraNodeViewModel)
                 {
                     // Relies on a camera node's Property being a NetworkCameraProperty, as
                     // CreateNewNode sets it.
                     var q = targetNode.Property as NetworkCameraProperty;
-                    sourceQuantity = q.Quantity;
-                    targetQuantity = sourceNode.Property.Ports.Count(n => n.IsConnected == false);
+                    deviceQuantity = q.Quantity;
+                    freePortCount = sourceNode.Property.Ports.Count(n => n.IsConnected == false);
                 }
                 else if (targetNode is SwitchNodeViewModel && sourceNode is CameraNodeViewModel)
                 {
                     var q = sourceNode.Property as NetworkCameraProperty;
-                    sourceQuantity = q.Quantity;
-                    targetQuantity = targetNode.Property.Ports.Count(n => n.IsConnected == false);
+                    deviceQuantity = q.Quantity;
+                    freePortCount = targetNode.Property.Ports.Count(n => n.IsConnected == false);
                 }
                 else if (sourceNode is SwitchNodeViewModel && targetNode is EncoderNodeViewModel)
                 {
                     var q = targetNode.Property as EncoderProperty;
-                    sourceQuantity = q.Quantity;
-                    targetQuantity = sourceNode.Property.Ports.Count(n => n.IsConnected == false);
+                    deviceQuantity = q.Quantity;
+                    freePortCount = sourceNode.Property.Ports.Count(n => n.IsConnected == false);
                 }
                 else if (targetNode is SwitchNodeViewModel && sourceNode is EncoderNodeViewModel)
                 {
                     var q = sourceNode.Property as EncoderProperty;
-                    sourceQuantity = q.Quantity;
-                    targetQuantity = targetNode.Property.Ports.Count(n => n.IsConnected == false);
+                    deviceQuantity = q.Quantity;
+                    freePortCount = targetNode.Property.Ports.Count(n => n.IsConnected == false);
                 }
                 else
                 {
@@ -280,12 +280,12 @@ namespace NetworkDesignTool.Diagram
 
                 // A single device needs only one port, which IsConnectionAvailable has already
                 // checked.
-                if(sourceQuantity==1)
+                if(deviceQuantity==1)
                 {
                     return true;
                 }
 
-                if(sourceQuantity>targetQuantity)
+                if(deviceQuantity>freePortCount)
                 {
                     ShowErrorNotification(Lang.Resources.No_available_port_, Lang.Resources.You_must_change_type_of_the_switch);
                     return false;
