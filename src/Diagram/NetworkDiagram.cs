@@ -251,26 +251,26 @@ namespace NetworkDesignTool.Diagram
                 {
                     // Relies on a camera node's Property being a NetworkCameraProperty, as
                     // CreateNewNode sets it.
-                    var q = targetNode.Property as NetworkCameraProperty;
-                    deviceQuantity = q.Quantity;
+                    var cameraProperty = targetNode.Property as NetworkCameraProperty;
+                    deviceQuantity = cameraProperty.Quantity;
                     freePortCount = sourceNode.Property.Ports.Count(n => n.IsConnected == false);
                 }
                 else if (targetNode is SwitchNodeViewModel && sourceNode is CameraNodeViewModel)
                 {
-                    var q = sourceNode.Property as NetworkCameraProperty;
-                    deviceQuantity = q.Quantity;
+                    var cameraProperty = sourceNode.Property as NetworkCameraProperty;
+                    deviceQuantity = cameraProperty.Quantity;
                     freePortCount = targetNode.Property.Ports.Count(n => n.IsConnected == false);
                 }
                 else if (sourceNode is SwitchNodeViewModel && targetNode is EncoderNodeViewModel)
                 {
-                    var q = targetNode.Property as EncoderProperty;
-                    deviceQuantity = q.Quantity;
+                    var encoderProperty = targetNode.Property as EncoderProperty;
+                    deviceQuantity = encoderProperty.Quantity;
                     freePortCount = sourceNode.Property.Ports.Count(n => n.IsConnected == false);
                 }
                 else if (targetNode is SwitchNodeViewModel && sourceNode is EncoderNodeViewModel)
                 {
-                    var q = sourceNode.Property as EncoderProperty;
-                    deviceQuantity = q.Quantity;
+                    var encoderProperty = sourceNode.Property as EncoderProperty;
+                    deviceQuantity = encoderProperty.Quantity;
                     freePortCount = targetNode.Property.Ports.Count(n => n.IsConnected == false);
                 }
                 else
