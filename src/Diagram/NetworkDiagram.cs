@@ -456,7 +456,7 @@ namespace NetworkDesignTool.Diagram
             // Links are queued before shapes, so each link is removed while both its ends still
             // exist. A link between two selected shapes, or selected itself too, is queued once.
             connections.Distinct().ToList().ForEach(con => compositeRemoveItemsCommand.AddCommand(CreateRemoveConnectionCommand(con, diagramGraphSource)));
-            shapes.ForEach(con => compositeRemoveItemsCommand.AddCommand(CreateRemoveShapeCommand(con, diagramGraphSource)));
+            shapes.ForEach(shape => compositeRemoveItemsCommand.AddCommand(CreateRemoveShapeCommand(shape, diagramGraphSource)));
 
             UndoRedoService.ExecuteCommand(compositeRemoveItemsCommand);
         }
