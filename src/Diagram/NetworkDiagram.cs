@@ -132,9 +132,7 @@ namespace NetworkDesignTool.Diagram
         Point GetPosition(Visual element)
         {
             var trans = element.TransformToAncestor(this);
-            var point = trans.Transform(new Point(0, 0));
-
-            return point;
+            return trans.Transform(new Point(0, 0));
         }
         private void OnConnectionManipulationCompleted(object sender, ManipulationRoutedEventArgs e)
         {
@@ -485,11 +483,10 @@ namespace NetworkDesignTool.Diagram
         private UndoableDelegateCommand CreateRemoveConnectionCommand(IContainerChild connection, IObservableGraphSource observableGraphSource)
         {
             ILink link = this.ContainerGenerator.ItemFromContainer(connection) as ILink;
-            ILink currentLink = link;
             return new UndoableDelegateCommand(
                 "Remove Connection",
                 s => observableGraphSource.RemoveLink(link),
-                s => observableGraphSource.AddLink(currentLink),
+                s => observableGraphSource.AddLink(link),
                 null);
 
         }

@@ -28,11 +28,9 @@ namespace NetworkDesignTool.Diagram
         {
             args.AllowedEffects = DragDropEffects.All;
 
-            var item = args.OriginalSource;
-
             // Drag data is attached only when the drag starts on a list box item holding a
             // ToolboxItemViewModel.
-            var listboxItem = item as RadListBoxItem;
+            var listboxItem = args.OriginalSource as RadListBoxItem;
             if (listboxItem != null)
             {
                 var viewModel = listboxItem.Content as ToolboxItemViewModel;
