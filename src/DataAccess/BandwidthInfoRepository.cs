@@ -43,21 +43,21 @@ namespace NetworkDesignTool.DataAccess
                 SQLiteCommand enumCommand = new SQLiteCommand(connection);
 
                 enumCommand.CommandText = "SELECT * FROM tblBandWidth";
-                SQLiteDataReader dataReader_mjpeg = enumCommand.ExecuteReader();
-                while (dataReader_mjpeg.Read())
+                SQLiteDataReader dataReader = enumCommand.ExecuteReader();
+                while (dataReader.Read())
                 {
-                    string modelCategory = dataReader_mjpeg.GetString(dataReader_mjpeg.GetOrdinal("ModelCategory"));
-                    dataReader_mjpeg.GetString(dataReader_mjpeg.GetOrdinal("Movement"));
-                    string codeString = dataReader_mjpeg.GetString(dataReader_mjpeg.GetOrdinal("CODEC"));
-                    dataReader_mjpeg.GetString(dataReader_mjpeg.GetOrdinal("BitrateControl"));
-                    string maxBitrateString = dataReader_mjpeg.GetString(dataReader_mjpeg.GetOrdinal("TargetBitrate"));
-                    string resolutionString = dataReader_mjpeg.GetString(dataReader_mjpeg.GetOrdinal("Resolution"));
-                    int frameRate = dataReader_mjpeg.GetInt32(dataReader_mjpeg.GetOrdinal("FrameRate"));
-                    float best = dataReader_mjpeg.GetFloat(dataReader_mjpeg.GetOrdinal("Best"));
-                    float comp5 = dataReader_mjpeg.GetFloat(dataReader_mjpeg.GetOrdinal("Comp5"));
-                    float comp10 = dataReader_mjpeg.GetFloat(dataReader_mjpeg.GetOrdinal("Comp10"));
-                    float comp15 = dataReader_mjpeg.GetFloat(dataReader_mjpeg.GetOrdinal("Comp15"));
-                    float worst = dataReader_mjpeg.GetFloat(dataReader_mjpeg.GetOrdinal("Worst"));
+                    string modelCategory = dataReader.GetString(dataReader.GetOrdinal("ModelCategory"));
+                    dataReader.GetString(dataReader.GetOrdinal("Movement"));
+                    string codeString = dataReader.GetString(dataReader.GetOrdinal("CODEC"));
+                    dataReader.GetString(dataReader.GetOrdinal("BitrateControl"));
+                    string maxBitrateString = dataReader.GetString(dataReader.GetOrdinal("TargetBitrate"));
+                    string resolutionString = dataReader.GetString(dataReader.GetOrdinal("Resolution"));
+                    int frameRate = dataReader.GetInt32(dataReader.GetOrdinal("FrameRate"));
+                    float best = dataReader.GetFloat(dataReader.GetOrdinal("Best"));
+                    float comp5 = dataReader.GetFloat(dataReader.GetOrdinal("Comp5"));
+                    float comp10 = dataReader.GetFloat(dataReader.GetOrdinal("Comp10"));
+                    float comp15 = dataReader.GetFloat(dataReader.GetOrdinal("Comp15"));
+                    float worst = dataReader.GetFloat(dataReader.GetOrdinal("Worst"));
 
                     // ModelCategory must hold exactly one underscore, e.g. "CAT_MID" gives
                     // category "CAT" and complexity MEDIUM. Rows with no underscore or with more
@@ -78,7 +78,7 @@ namespace NetworkDesignTool.DataAccess
                         AddBandwidthInfo(catagoryInTable, complexity, codec, maxBitrate, resolution,frameRate, best, comp5, comp10, comp15, worst);
                     }
                 }
-                dataReader_mjpeg.Close();
+                dataReader.Close();
 
                 connection.Close();
             }
