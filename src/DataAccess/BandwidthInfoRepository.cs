@@ -23,13 +23,13 @@ namespace NetworkDesignTool.DataAccess
         public BandwidthInfoRepository(string bandWidthInfoDB)
         {
             cameraGroupList = new Dictionary<string, BandwidthInfo>();
-            LoadBandwindInfo(bandWidthInfoDB);
+            LoadBandwidthInfo(bandWidthInfoDB);
         }
 
         /// <summary>
         /// Read bandwidth information from file(SQLite) and save read data in this object
         /// </summary>
-        private void LoadBandwindInfo(string bandWidthInfoDB)
+        private void LoadBandwidthInfo(string bandWidthInfoDB)
         {
             // Any exception ends the load and reaches the caller as an ApplicationException that
             // names the database.
@@ -48,7 +48,7 @@ namespace NetworkDesignTool.DataAccess
                 {
                     string modelCategory = dataReader.GetString(dataReader.GetOrdinal("ModelCategory"));
                     dataReader.GetString(dataReader.GetOrdinal("Movement"));
-                    string codeString = dataReader.GetString(dataReader.GetOrdinal("CODEC"));
+                    string codecString = dataReader.GetString(dataReader.GetOrdinal("CODEC"));
                     dataReader.GetString(dataReader.GetOrdinal("BitrateControl"));
                     string maxBitrateString = dataReader.GetString(dataReader.GetOrdinal("TargetBitrate"));
                     string resolutionString = dataReader.GetString(dataReader.GetOrdinal("Resolution"));
@@ -63,11 +63,11 @@ namespace NetworkDesignTool.DataAccess
                     // category "CAT" and complexity MEDIUM. Rows with no underscore or with more
                     // than one are skipped.
                     string[] modelInfos = modelCategory.Split('_');
-                    string catagoryInTable = modelInfos[0];
+                    string categoryInTable = modelInfos[0];
                     if (modelInfos.Length == 2)
                     {
                         VideoComplexity complexity = VideoComplexityTypeConverter(modelInfos[1]);
-                        VideoCodec codec = VideoCodecTypeConverter(codeString);
+                        VideoCodec codec = VideoCodecTypeConverter(codecString);
                         maxBitrateString = maxBitrateString.ToLower();
                         // Lower-casing first lets Trim strip any mix of k, b, p and s from both
                         // ends, so "4096Kbps" becomes 4096. Any other leftover text throws and
@@ -75,7 +75,7 @@ namespace NetworkDesignTool.DataAccess
                         int maxBitrate = Convert.ToInt32(maxBitrateString.Trim(new char[] { 'k', 'b', 'p', 's' }));
                         VideoResolution resolution = VideoResolutionTypeConverter(resolutionString);
 
-                        AddBandwidthInfo(catagoryInTable, complexity, codec, maxBitrate, resolution,frameRate, best, comp5, comp10, comp15, worst);
+                        AddBandwidthInfo(categoryInTable, complexity, codec, maxBitrate, resolution,frameRate, best, comp5, comp10, comp15, worst);
                     }
                 }
                 dataReader.Close();
