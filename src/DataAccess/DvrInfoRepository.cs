@@ -63,8 +63,8 @@ namespace NetworkDesignTool.DataAccess
                 reader = sConfigCommand.ExecuteReader();
                 while (reader.Read())
                 {
-                    string info = reader.GetString(reader.GetOrdinal("DVR_Model"));
-                    DvrInfo itemInfo = new DvrInfo(info);
+                    string model = reader.GetString(reader.GetOrdinal("DVR_Model"));
+                    DvrInfo itemInfo = new DvrInfo(model);
 
                     // Base columns are read before the select rows, which may then set or append
                     // further values.
@@ -73,7 +73,7 @@ namespace NetworkDesignTool.DataAccess
                     sSelectCommand.CommandText = "SELECT * from Recorder_Select where DVR_Model=@model";
                     // Without clearing, @model would be added again on every model.
                     sSelectCommand.Parameters.Clear();
-                    sSelectCommand.Parameters.AddWithValue("@model", info);
+                    sSelectCommand.Parameters.AddWithValue("@model", model);
                     SQLiteDataReader sreader = sSelectCommand.ExecuteReader();
 
                     while (sreader.Read())
@@ -88,7 +88,7 @@ namespace NetworkDesignTool.DataAccess
                         }
                     }
 
-                    infoList.Add(info, itemInfo);
+                    infoList.Add(model, itemInfo);
 
                     // filters
                     FundamentalFilterDictionary.AddItem("Number of Video Input", itemInfo.StrMaxVideoChannelNum);
