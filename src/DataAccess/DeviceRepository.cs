@@ -52,8 +52,8 @@ namespace NetworkDesignTool.DataAccess
         /// <summary>
         /// Load device information from a DB
         /// </summary>
-        /// <param name="cameraInfoDB">Name of DB</param>
-        public abstract void LoadInfo(string cameraInfoDB);
+        /// <param name="infoDB">Name of DB</param>
+        public abstract void LoadInfo(string infoDB);
 
         #endregion
     }
