@@ -127,7 +127,7 @@ namespace NetworkDesignTool.DataAccess
                     // this row's values still reach the filter dictionaries below.
                     try
                     {
-                        infoList.Add(model_name, (BaseItemInfo)cameraInfo);
+                        infoList.Add(model_name, cameraInfo);
                     }
                     catch (ArgumentException e)
                     {
