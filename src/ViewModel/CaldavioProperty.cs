@@ -63,7 +63,7 @@ namespace NetworkDesignTool.ViewModel
         private void SystemManagerConfig(object obj)
         {
             CaldavioSystemManagerSettingsPane settingsPane = new CaldavioSystemManagerSettingsPane();
-            settingsPane.DataContext = this as CaldavioProperty;
+            settingsPane.DataContext = this;
             settingsPane.ShowDialog();
         }
 
@@ -80,14 +80,14 @@ namespace NetworkDesignTool.ViewModel
         private void ConsoleConfig(object obj)
         {
             CaldavioConsoleSettingsPane settingsPane = new CaldavioConsoleSettingsPane();
-            settingsPane.DataContext = this as CaldavioProperty;
+            settingsPane.DataContext = this;
             settingsPane.ShowDialog();
         }
 
         private void MediaGatewayConfig(object obj)
         {
             CaldavioMediaGatewaySettingsPane settingsPane = new CaldavioMediaGatewaySettingsPane();
-            settingsPane.DataContext = this as CaldavioProperty;
+            settingsPane.DataContext = this;
             settingsPane.ShowDialog();
         }
 

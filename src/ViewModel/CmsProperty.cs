@@ -267,7 +267,7 @@ namespace NetworkDesignTool.ViewModel
 
                     if (cmsConnectableDevices.FirstOrDefault(n => n.UID == node.Source.UID) == null)
                     {
-                        cmsConnectableDevices.Add((NodeViewModel)node.Source);
+                        cmsConnectableDevices.Add(node.Source);
                     }
                 }
                 else if (node.Source is SwitchNodeViewModel)
@@ -307,7 +307,7 @@ namespace NetworkDesignTool.ViewModel
                 {
                     if (connectableDevice.FirstOrDefault(n => n.UID == node.Source.UID) == null)
                     {
-                        connectableDevice.Add((NodeViewModel)node.Source);
+                        connectableDevice.Add(node.Source);
                     }
                 }
                 else if (node.Source is SwitchNodeViewModel)
@@ -373,7 +373,7 @@ namespace NetworkDesignTool.ViewModel
                 {
                     if (cmsConnectableDevices.FirstOrDefault(n => n.UID == newNode.UID) == null)
                     {
-                        cmsConnectableDevices.Add((NodeViewModel)newNode);
+                        cmsConnectableDevices.Add(newNode);
                     }
                 }
             }

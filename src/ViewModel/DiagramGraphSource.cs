@@ -187,13 +187,12 @@ namespace NetworkDesignTool.ViewModel
             return link;
         }
 
-        public override void SerializeLink(LinkViewModel ilink, SerializationInfo info)
+        public override void SerializeLink(LinkViewModel link, SerializationInfo info)
         {
-            base.SerializeLink(ilink, info);
+            base.SerializeLink(link, info);
             // The base position entry is blanked; the position is stored in invariant form under
             // PositionX.
             info["Position"] = string.Empty;
-            LinkViewModel link = ilink as LinkViewModel;
             SerializeLinkInfo(link, info);
         }
 
@@ -208,11 +207,10 @@ namespace NetworkDesignTool.ViewModel
             return link;
         }
 
-        public override void SerializeNode(NodeViewModel oNode, SerializationInfo info)
+        public override void SerializeNode(NodeViewModel node, SerializationInfo info)
         {
-            base.SerializeNode(oNode, info);
+            base.SerializeNode(node, info);
             info["Position"] = string.Empty;
-            NodeViewModel node = oNode as NodeViewModel;
             SerializeNodeInfo(node, info);
 
             if (node is ImageNodeViewModel)
@@ -425,7 +423,7 @@ namespace NetworkDesignTool.ViewModel
         {
             info["Text"] = link.Text;
             info["TextSize"] = link.TextSize;
-            info["PositionX"] = ((LinkViewModel)link).Position.ToInvariant();
+            info["PositionX"] = link.Position.ToInvariant();
             info["LinkType"] = link.LinkType.ToString();
             info["Border"] = link.Border;
             info["MainColor"] = link.MainColor;

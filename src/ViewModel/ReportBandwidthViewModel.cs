@@ -459,7 +459,7 @@ namespace NetworkDesignTool.ViewModel
                     // below 20.
                     if (this.MaxMbps >= 100)
                     {
-                        this.Step = Math.Truncate((double)this.MaxMbps / 100) * 10;
+                        this.Step = Math.Truncate(this.MaxMbps / 100) * 10;
                     }
                     else if (this.MaxMbps > 10 && this.MaxMbps < 50)
                     {
