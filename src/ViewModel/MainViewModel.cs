@@ -127,7 +127,6 @@ namespace NetworkDesignTool.ViewModel
                 // Only the first argument is used.
                 openPath = App.mArgs[0];
             }
-            Version version = Assembly.GetExecutingAssembly().GetName().Version;
             // This must run before GenerateMenuTabs. The ribbon buttons are given the current
             // SaveCommand, HelpCommand and tool command references, and those would still be null
             // if the commands were created later.
@@ -603,8 +602,7 @@ namespace NetworkDesignTool.ViewModel
                 return;
             }
 
-            FileMode open = FileMode.Open;
-            using (FileStream stream = File.Open(filePath, open, FileAccess.Read))
+            using (FileStream stream = File.Open(filePath, FileMode.Open, FileAccess.Read))
             {
                 // A failed load skips the recent-list update.
                 if (false == LoadFile(stream, filePath)) return; // 파일로딩
@@ -2133,8 +2131,7 @@ namespace NetworkDesignTool.ViewModel
         /// </summary>
         private string GetPath(string fileName)
         {
-            string path = string.Format(format, fileName);
-            return path;
+            return string.Format(format, fileName);
         }
 
 
