@@ -227,8 +227,8 @@ namespace NetworkDesignTool.ViewModel
             {
                 if (port.Source is CaldavioNodeViewModel)
                 {
-                    CaldavioProperty properity = port.Source.Property as CaldavioProperty;
-                    if (properity.CaldavioType.HasFlag(CaldavioTypes.MediaGateway))
+                    CaldavioProperty property = port.Source.Property as CaldavioProperty;
+                    if (property.CaldavioType.HasFlag(CaldavioTypes.MediaGateway))
                     {
                         if(connectableDevice.FirstOrDefault(n=>n.UID ==port.Source.UID)==null)
                             connectableDevice.Add(port.Source);

@@ -45,11 +45,11 @@ namespace NetworkDesignTool.ViewModel
         private ToggleButtonViewModel toggleButtonReport;
         
         private static readonly string applicationName = "dalbeRex NW Design Tool";
-        private static readonly string applicationVerison = "1.1.0";
+        private static readonly string applicationVersion = "1.1.0";
         /// <summary>
         /// Written into every saved project through CreateDiagramFile.
         /// </summary>
-        private static readonly string fileVerison = "1.1.0";
+        private static readonly string fileVersion = "1.1.0";
         private DateTime buildDate = new DateTime(2013, 8, 30);
 
         private string titleName = "New Document";
@@ -135,7 +135,7 @@ namespace NetworkDesignTool.ViewModel
 
             ApplicationManager.ApplicationStateChanged += this.OnApplicationStateChanged;
             this.options = new OptionsViewModel();
-            this.InitializePaneHeder();
+            this.InitializePaneHeader();
 
             // This must run before GenerateDocument. GetConnectionGroup creates linkTypes, and
             // AddDocument indexes into its items to give the new document a link type. It also
@@ -458,7 +458,7 @@ namespace NetworkDesignTool.ViewModel
             using (FileStream stream = File.Open(ApplicationManager.OpenedFilePath, open, FileAccess.Write))
             {
                 XmlDocumentCreator creator = new XmlDocumentCreator();
-                DiagramFile file = creator.CreateDiagramFile(fileVerison);
+                DiagramFile file = creator.CreateDiagramFile(fileVersion);
 
                 foreach (DocumentViewModel document in this.Documents)
                 {
@@ -492,7 +492,7 @@ namespace NetworkDesignTool.ViewModel
                 {
                     //** 파일생성 **
                     XmlDocumentCreator creator = new XmlDocumentCreator();
-                    DiagramFile file = creator.CreateDiagramFile(fileVerison);
+                    DiagramFile file = creator.CreateDiagramFile(fileVersion);
 
                     foreach (DocumentViewModel document in this.Documents)
                     {
@@ -1756,7 +1756,7 @@ namespace NetworkDesignTool.ViewModel
         {
             get
             {
-                return applicationName + " v" + applicationVerison + " Built on " + this.buildDate.ToString("MM/dd/yyyy");
+                return applicationName + " v" + applicationVersion + " Built on " + this.buildDate.ToString("MM/dd/yyyy");
             }
         }
 
@@ -2207,7 +2207,7 @@ namespace NetworkDesignTool.ViewModel
         /// Read once during construction and never raised as changed, so a language change needs a
         /// restart.
         /// </summary>
-        private void InitializePaneHeder()
+        private void InitializePaneHeader()
         {
             PaneHeader_Diagram = Resources.Diagram;
             PaneHeader_FilterToolbox = Resources.Filter_Toolbox;

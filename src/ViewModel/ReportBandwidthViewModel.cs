@@ -324,7 +324,7 @@ namespace NetworkDesignTool.ViewModel
             foreach (var s in caldavioList)
             {
                 var sProp = s.Property as CaldavioProperty;
-                double addtionBandwidthMbps = 0;
+                double additionBandwidthMbps = 0;
 
                 // An CALDAVIO without a console property gets no inbound bandwidth at all.
                 if (sProp.ConsoleProperty != null)
@@ -355,7 +355,7 @@ namespace NetworkDesignTool.ViewModel
 
                                     m.MediaGateway.Ports[0].AddBandwidthOutbound(channel.CMSProfile.BandwidthMbps);
 
-                                    addtionBandwidthMbps += channel.CMSProfile.BandwidthMbps;
+                                    additionBandwidthMbps += channel.CMSProfile.BandwidthMbps;
                                 }
                             }
                             else
@@ -379,13 +379,13 @@ namespace NetworkDesignTool.ViewModel
 
                                     m.MediaGateway.Ports[0].AddBandwidthOutbound(camera.BandwidthMbps);
 
-                                    addtionBandwidthMbps += camera.BandwidthMbps;
+                                    additionBandwidthMbps += camera.BandwidthMbps;
                                 }
                             }
                         }
                     }
 
-                    s.Property.Ports[0].AddBandwidthInbound(addtionBandwidthMbps);
+                    s.Property.Ports[0].AddBandwidthInbound(additionBandwidthMbps);
                 }
             }
 

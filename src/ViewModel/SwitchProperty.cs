@@ -96,21 +96,21 @@ namespace NetworkDesignTool.ViewModel
                 foreach (var port in ports.Where(n => n.IsConnected && (n.Source is CameraNodeViewModel||n.Source is EncoderNodeViewModel)))
                 {
                     //Multiple IP4K camera will connect two port, we need to count 2 port for it.
-                    int earchNodeNeedPort =0;
+                    int eachNodeNeedPort =0;
                     if (port.Source is CameraNodeViewModel)
                     {
                         // The cast throws InvalidCastException if a camera node's Property is not
                         // a NetworkCameraProperty. A Quantity of 0 or 1 subtracts nothing.
-                        earchNodeNeedPort = ((NetworkCameraProperty)port.Source.Property).Quantity-1;
+                        eachNodeNeedPort = ((NetworkCameraProperty)port.Source.Property).Quantity-1;
                     }
                     else
                     {
-                        earchNodeNeedPort = ((EncoderProperty)port.Source.Property).Quantity - 1;
+                        eachNodeNeedPort = ((EncoderProperty)port.Source.Property).Quantity - 1;
                     }
                     //Because we have counted one in ports that  IsConnected == false so we need to - 1;
-                    if (earchNodeNeedPort > 0)
+                    if (eachNodeNeedPort > 0)
                     {
-                        count =count - earchNodeNeedPort;
+                        count =count - eachNodeNeedPort;
                     }
                 }
                 if (count <= 0)

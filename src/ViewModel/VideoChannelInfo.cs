@@ -152,9 +152,9 @@ namespace NetworkDesignTool.ViewModel
         public int VideoProfileID { get; set; }
         [System.Xml.Serialization.XmlIgnore]
         VideoProfile videoProfile;
-        public StreamProfile(string streamTyppe)
+        public StreamProfile(string streamType)
         {
-            StreamType = streamTyppe;
+            StreamType = streamType;
         }
         /// <summary>
         /// XmlSerializer needs a public parameterless constructor.
