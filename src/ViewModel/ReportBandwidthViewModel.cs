@@ -132,16 +132,16 @@ namespace NetworkDesignTool.ViewModel
             this.MaxMbps = 10;
             this.Step = 1;
 
-            var diagramList = this.mainViewModel.SelectedDocument.Source;
+            var graphSource = this.mainViewModel.SelectedDocument.Source;
             var reportList = new List<BandwidthStatisticsReport>();
 
             // These queries are lazy and re-read InternalItems each time they are enumerated.
             // Every node is assumed to have at least one port, since only Ports[0] is used.
-            var cameraList = diagramList.InternalItems.Where(n => n is CameraNodeViewModel);
-            var encoderList = diagramList.InternalItems.Where(n => n is EncoderNodeViewModel);
-            var cmsList = diagramList.InternalItems.Where(n => n is CmsNodeViewModel);
-            var nvrList = diagramList.InternalItems.Where(n => n is NvrNodeViewModel);
-            var caldavioList = diagramList.InternalItems.Where(n => n is CaldavioNodeViewModel);
+            var cameraList = graphSource.InternalItems.Where(n => n is CameraNodeViewModel);
+            var encoderList = graphSource.InternalItems.Where(n => n is EncoderNodeViewModel);
+            var cmsList = graphSource.InternalItems.Where(n => n is CmsNodeViewModel);
+            var nvrList = graphSource.InternalItems.Where(n => n is NvrNodeViewModel);
+            var caldavioList = graphSource.InternalItems.Where(n => n is CaldavioNodeViewModel);
 
             // Ports are reset first because the NVR, CMS and CALDAVIO passes below call Add... on the
             // same ports many times. The order clear, then NVR, CMS, CALDAVIO, then report must be
@@ -176,9 +176,9 @@ namespace NetworkDesignTool.ViewModel
                 double cmsBandwidth = 0;
                 double recordBandwidth = 0;
 
-                VideoProfile liveBandwidth = null;
+                VideoProfile liveProfile = null;
                 VideoProfile recordProfile = null;
-                VideoProfile networkProperty = null;
+                VideoProfile networkProfile = null;
 
                 // Channels without a connected camera add nothing.
                 var channels = vProp.NvrVideoChannels.Where(n => n.ConnectedCamera != null);
@@ -187,9 +187,9 @@ namespace NetworkDesignTool.ViewModel
                 {
                     // Reset per channel so a profile found on the previous channel is not counted
                     // again.
-                    networkProperty = null;
+                    networkProfile = null;
                     recordProfile = null;
-                    liveBandwidth = null;
+                    liveProfile = null;
 
                     // If two profiles share a stream type, the last one wins. Any other stream
                     // type is ignored.
@@ -197,7 +197,7 @@ namespace NetworkDesignTool.ViewModel
                     {
                         if (profile.StreamType == "Live")
                         {
-                            liveBandwidth = profile.VideoProfile;
+                            liveProfile = profile.VideoProfile;
                         }
                         else if (profile.StreamType == "Recording")
                         {
@@ -205,7 +205,7 @@ namespace NetworkDesignTool.ViewModel
                         }
                         else if (profile.StreamType == "Network")
                         {
-                            networkProperty = profile.VideoProfile;
+                            networkProfile = profile.VideoProfile;
                         }
                     }
 
@@ -213,40 +213,40 @@ namespace NetworkDesignTool.ViewModel
                     // Example: Live and Recording share a 4 Mbps profile and Network is a separate
                     // 2 Mbps one, giving 6 Mbps, not 10. When all three are null they compare
                     // equal and nothing is added.
-                    if (liveBandwidth == recordProfile && liveBandwidth == networkProperty)
+                    if (liveProfile == recordProfile && liveProfile == networkProfile)
                     {
-                        if (liveBandwidth != null)
+                        if (liveProfile != null)
                         {
-                            camBandwidth += liveBandwidth.BandwidthMbps;
+                            camBandwidth += liveProfile.BandwidthMbps;
 
-                            channel.ConnectedCamera.Property.Ports[0].AddBandwidthOutbound(liveBandwidth.BandwidthMbps);
+                            channel.ConnectedCamera.Property.Ports[0].AddBandwidthOutbound(liveProfile.BandwidthMbps);
                         }
                     }
-                    else if (liveBandwidth == recordProfile)
+                    else if (liveProfile == recordProfile)
                     {
-                        if (liveBandwidth != null)
+                        if (liveProfile != null)
                         {
-                            camBandwidth += liveBandwidth.BandwidthMbps;
+                            camBandwidth += liveProfile.BandwidthMbps;
 
-                            channel.ConnectedCamera.Property.Ports[0].AddBandwidthOutbound(liveBandwidth.BandwidthMbps);
+                            channel.ConnectedCamera.Property.Ports[0].AddBandwidthOutbound(liveProfile.BandwidthMbps);
                         }
-                        if (networkProperty != null)
+                        if (networkProfile != null)
                         {
-                            camBandwidth += networkProperty.BandwidthMbps;
-                            channel.ConnectedCamera.Property.Ports[0].AddBandwidthOutbound(networkProperty.BandwidthMbps);
+                            camBandwidth += networkProfile.BandwidthMbps;
+                            channel.ConnectedCamera.Property.Ports[0].AddBandwidthOutbound(networkProfile.BandwidthMbps);
                         }
                     }
-                    else if (recordProfile == networkProperty || liveBandwidth == networkProperty)
+                    else if (recordProfile == networkProfile || liveProfile == networkProfile)
                     {
                         if (recordProfile != null)
                         {
                             camBandwidth += recordProfile.BandwidthMbps;
                             channel.ConnectedCamera.Property.Ports[0].AddBandwidthOutbound(recordProfile.BandwidthMbps);
                         }
-                        if (liveBandwidth != null)
+                        if (liveProfile != null)
                         {
-                            camBandwidth += liveBandwidth.BandwidthMbps;
-                            channel.ConnectedCamera.Property.Ports[0].AddBandwidthOutbound(liveBandwidth.BandwidthMbps);
+                            camBandwidth += liveProfile.BandwidthMbps;
+                            channel.ConnectedCamera.Property.Ports[0].AddBandwidthOutbound(liveProfile.BandwidthMbps);
                         }
                     }
                     else
@@ -258,15 +258,15 @@ namespace NetworkDesignTool.ViewModel
                             camBandwidth += recordProfile.BandwidthMbps;
                             channel.ConnectedCamera.Property.Ports[0].AddBandwidthOutbound(recordProfile.BandwidthMbps);
                         }
-                        if (liveBandwidth != null)
+                        if (liveProfile != null)
                         {
-                            camBandwidth += liveBandwidth.BandwidthMbps;
-                            channel.ConnectedCamera.Property.Ports[0].AddBandwidthOutbound(liveBandwidth.BandwidthMbps);
+                            camBandwidth += liveProfile.BandwidthMbps;
+                            channel.ConnectedCamera.Property.Ports[0].AddBandwidthOutbound(liveProfile.BandwidthMbps);
                         }
-                        if (networkProperty != null)
+                        if (networkProfile != null)
                         {
-                            camBandwidth += networkProperty.BandwidthMbps;
-                            channel.ConnectedCamera.Property.Ports[0].AddBandwidthOutbound(networkProperty.BandwidthMbps);
+                            camBandwidth += networkProfile.BandwidthMbps;
+                            channel.ConnectedCamera.Property.Ports[0].AddBandwidthOutbound(networkProfile.BandwidthMbps);
                         }
                     }
                 }
@@ -450,9 +450,9 @@ namespace NetworkDesignTool.ViewModel
                 // a total of exactly 40 gives 50.
                 if (report.BandwidthInboundMbps + report.BandwidthOutboundMbps > this.MaxMbps)
                 {
-                    var dummy = (int)(report.BandwidthInboundMbps + report.BandwidthOutboundMbps) + 10;
+                    var raisedTotal = (int)(report.BandwidthInboundMbps + report.BandwidthOutboundMbps) + 10;
 
-                    this.MaxMbps = Math.Truncate((double)dummy / 10) * 10;
+                    this.MaxMbps = Math.Truncate((double)raisedTotal / 10) * 10;
 
                     // Steps are a tenth of the hundreds: 130 gives 10 and 260 gives 20. Below 50
                     // the step is 5; from 50 to 90 it is 10. This branch never leaves MaxMbps
