@@ -1469,13 +1469,13 @@ namespace NetworkDesignTool.ViewModel
             arrangeGroup.Buttons.Add(alignBtn);
             // Front/Back Group
             ButtonGroupViewModel frontBackGroup = new ButtonGroupViewModel();
-            SplitButtonViewModel bringBackBtn = this.GetSplitButton("menu/bring_top", Resources.Bring_to_Top, DiagramCommands.BringToFront);
-            bringBackBtn.Size = Telerik.Windows.Controls.RibbonView.ButtonSize.Medium;
+            SplitButtonViewModel bringFrontBtn = this.GetSplitButton("menu/bring_top", Resources.Bring_to_Top, DiagramCommands.BringToFront);
+            bringFrontBtn.Size = Telerik.Windows.Controls.RibbonView.ButtonSize.Medium;
             item = this.GetMenuItem("menu/bring_forward", Resources.Bring_Forward, DiagramCommands.BringForward);
-            bringBackBtn.SplitSubMenus.Add(item);
+            bringFrontBtn.SplitSubMenus.Add(item);
             item = this.GetMenuItem("menu/bring_top", Resources.Bring_to_Top, DiagramCommands.BringToFront);
-            bringBackBtn.SplitSubMenus.Add(item);
-            frontBackGroup.Buttons.Add(bringBackBtn);
+            bringFrontBtn.SplitSubMenus.Add(item);
+            frontBackGroup.Buttons.Add(bringFrontBtn);
             SplitButtonViewModel sendBackBtn = this.GetSplitButton("menu/send_back", Resources.Send_to_Back, DiagramCommands.SendToBack);
             sendBackBtn.Size = Telerik.Windows.Controls.RibbonView.ButtonSize.Medium;
             item = this.GetMenuItem("menu/send_backward", Resources.Send_Backward, DiagramCommands.SendBackward);
@@ -1549,14 +1549,14 @@ namespace NetworkDesignTool.ViewModel
             reportGroup.Text = Resources.Reports;
 
             // Report Group
-            ButtonViewModel defaultCase1 = this.GetBigButton("menu/DiagramPreview", Resources.Diagram_Report, new DelegateCommand(this.Report, this.CanReport), "Diagram");
-            reportGroup.Buttons.Add(defaultCase1);
-            defaultCase1 = this.GetBigButton("menu/DeviceList", Resources.Device_Report, new DelegateCommand(this.Report, this.CanReport), "DeviceList");
-            reportGroup.Buttons.Add(defaultCase1);
-            defaultCase1 = this.GetBigButton("menu/ProductInformation", Resources.Product_Report, new DelegateCommand(this.Report, this.CanReport), "ProductInfo");
-            reportGroup.Buttons.Add(defaultCase1);
-            defaultCase1 = this.GetBigButton("menu/BandwidthInformation", Resources.Bandwidth_Report, new DelegateCommand(this.Report, this.CanReport), "Bandwidth");
-            reportGroup.Buttons.Add(defaultCase1);
+            ButtonViewModel reportBtn = this.GetBigButton("menu/DiagramPreview", Resources.Diagram_Report, new DelegateCommand(this.Report, this.CanReport), "Diagram");
+            reportGroup.Buttons.Add(reportBtn);
+            reportBtn = this.GetBigButton("menu/DeviceList", Resources.Device_Report, new DelegateCommand(this.Report, this.CanReport), "DeviceList");
+            reportGroup.Buttons.Add(reportBtn);
+            reportBtn = this.GetBigButton("menu/ProductInformation", Resources.Product_Report, new DelegateCommand(this.Report, this.CanReport), "ProductInfo");
+            reportGroup.Buttons.Add(reportBtn);
+            reportBtn = this.GetBigButton("menu/BandwidthInformation", Resources.Bandwidth_Report, new DelegateCommand(this.Report, this.CanReport), "Bandwidth");
+            reportGroup.Buttons.Add(reportBtn);
 
             return reportGroup;
         }
