@@ -16,9 +16,8 @@ namespace NetworkDesignTool
         {
             InitializeComponent();
 
-            // Owned by the main window. The cast relies on MainWindow being a ContentControl,
-            // which every Window is.
-            this.Owner = (ContentControl)Application.Current.MainWindow;
+            // Owned by the main window.
+            this.Owner = Application.Current.MainWindow;
         }
     }
 }

@@ -10,7 +10,7 @@ namespace NetworkDesignTool {
         public EditColorsWindow() {
             this.InitializeComponent();
             // Ties this dialog to the application's main window as it stands at construction time.
-            this.Owner = (ContentControl)Application.Current.MainWindow;
+            this.Owner = Application.Current.MainWindow;
         }
     }
 }

@@ -11,9 +11,8 @@ namespace NetworkDesignTool
         {
             InitializeComponent();
 
-            // The cast requires MainWindow to be a ContentControl; a null MainWindow leaves no
-            // owner.
-            this.Owner = (System.Windows.Controls.ContentControl)System.Windows.Application.Current.MainWindow;
+            // A null MainWindow leaves no owner.
+            this.Owner = System.Windows.Application.Current.MainWindow;
         }
 
         private void OK_Click(object sender, RoutedEventArgs e)
