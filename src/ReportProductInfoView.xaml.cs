@@ -338,13 +338,13 @@ namespace NetworkDesignTool
             var section = new Section();
             document.Sections.Add(section);
 
-            ExtractCamera(cmsList, section);
-            ExtractCamera(encoderList, section);
-            ExtractCamera(ipCamList, section);
-            ExtractCamera(nvrList, section);
-            ExtractCamera(caldavioList, section);
-            ExtractCamera(swnvrList, section);
-            ExtractCamera(switchList, section);
+            AddItemTables(cmsList, section);
+            AddItemTables(encoderList, section);
+            AddItemTables(ipCamList, section);
+            AddItemTables(nvrList, section);
+            AddItemTables(caldavioList, section);
+            AddItemTables(swnvrList, section);
+            AddItemTables(switchList, section);
 
             return document;
         }
@@ -353,7 +353,7 @@ namespace NetworkDesignTool
         /// For each item this adds three tables in order: a bordered Type/Model/Count table, a grey
         /// detail table and a one-cell spacer table that parts it from the next item.
         /// </summary>
-        private void ExtractCamera(IEnumerable<BaseItemInfo> itemList, Section section)
+        private void AddItemTables(IEnumerable<BaseItemInfo> itemList, Section section)
         {
             foreach (var info in itemList)
             {
