@@ -377,20 +377,20 @@ namespace NetworkDesignTool
 
                 table.Rows.Add(headerRow);
 
-                var valuearRow = new TableRow();
+                var valueRow = new TableRow();
                 var valueDeviceTypeCell = new TableCell();
                 this.AddCellValue(valueDeviceTypeCell, info.DeviceType);
-                valuearRow.Cells.Add(valueDeviceTypeCell);
+                valueRow.Cells.Add(valueDeviceTypeCell);
 
                 var valueModelCell = new TableCell();
                 this.AddCellValue(valueModelCell, info.ModelName);
-                valuearRow.Cells.Add(valueModelCell);
+                valueRow.Cells.Add(valueModelCell);
 
                 var valueCountCell = new TableCell();
                 this.AddCellValue(valueCountCell, info.TotalCount.ToString());
-                valuearRow.Cells.Add(valueCountCell);
+                valueRow.Cells.Add(valueCountCell);
 
-                table.Rows.Add(valuearRow);
+                table.Rows.Add(valueRow);
 
                 var detailTable = new Table();
                 section.Blocks.Add(detailTable);
