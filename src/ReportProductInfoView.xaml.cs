@@ -424,10 +424,10 @@ namespace NetworkDesignTool
                 section.Blocks.Add(subTable);
 
                 var subRow = new TableRow();
-                var valueT = new TableCell();
+                var spacerCell = new TableCell();
                 // A single space gives the spacer cell a line of height.
-                this.AddCellValue(valueT, " ");
-                subRow.Cells.Add(valueT);
+                this.AddCellValue(spacerCell, " ");
+                subRow.Cells.Add(spacerCell);
 
                 subTable.Rows.Add(subRow);
 
