@@ -16,9 +16,9 @@ namespace NetworkDesignTool
         public override Style SelectStyle(object item, DependencyObject container)
         {
             if (item is VideoDeviceInfo) {
-                var videoDeice = item as VideoDeviceInfo;
+                var videoDevice = item as VideoDeviceInfo;
                 // Connected Device가 null인 경우
-                if (videoDeice.ConnectedDevice == null)
+                if (videoDevice.ConnectedDevice == null)
                     return this.NotSetRowStyle;
                 else
                     return this.SetRowStyle;

@@ -16,12 +16,12 @@ namespace NetworkDesignTool
         public override DataTemplate SelectTemplate(object item, DependencyObject container)
         {
             if (item is VideoDeviceInfo) {
-                VideoDeviceInfo videoDeice = item as VideoDeviceInfo;
-                if (videoDeice.ConnectedDevice is CameraNodeViewModel)
+                VideoDeviceInfo videoDevice = item as VideoDeviceInfo;
+                if (videoDevice.ConnectedDevice is CameraNodeViewModel)
                     return this.CameraTemplate;
-                else if (videoDeice.ConnectedDevice is EncoderNodeViewModel)
+                else if (videoDevice.ConnectedDevice is EncoderNodeViewModel)
                     return this.CameraTemplate;
-                else if (videoDeice.ConnectedDevice is NvrNodeViewModel)
+                else if (videoDevice.ConnectedDevice is NvrNodeViewModel)
                     return this.NvrTemplate;
                 else
                     return null;
