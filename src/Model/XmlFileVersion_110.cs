@@ -288,10 +288,10 @@ namespace NetworkDesignTool.Model
                 {
                     // The system manager is looked up by UID without a type check. Its property is
                     // cast to CaldavioProperty and passed on as is.
-                    NodeViewModel cms = source.InternalItems.FirstOrDefault(n => n.UID == property.ConsoleProperty.ConnectedSystemManagerUID);
-                    if (cms != null)
+                    NodeViewModel sm = source.InternalItems.FirstOrDefault(n => n.UID == property.ConsoleProperty.ConnectedSystemManagerUID);
+                    if (sm != null)
                     {
-                        property.ConsoleProperty.SetConnectedSystemManagerForLoad(cms.Property as CaldavioProperty);
+                        property.ConsoleProperty.SetConnectedSystemManagerForLoad(sm.Property as CaldavioProperty);
 
                         foreach (MediaGatewayInfo mediaGateway in property.ConsoleProperty.ConnectedMediaGateways)
                         {
