@@ -179,9 +179,9 @@ namespace NetworkDesignTool.Model
                     //---------------------------------------------------
                     // Switch
                     //---------------------------------------------------
-                    foreach (SwitchNodeViewModel connection in page.Switchs)
+                    foreach (SwitchNodeViewModel switchNode in page.Switchs)
                     {
-                        AddNodeIntoSource(doc.Source, connection);
+                        AddNodeIntoSource(doc.Source, switchNode);
                     }
                     //---------------------------------------------------
                     // Text
