@@ -16,8 +16,7 @@ namespace NetworkDesignTool.Model
         /// </summary>
         public static string MakeDictionaryUIDForCamera(CaldavioProperty mediaGateway, NodeViewModel camera, VideoProfile cameraProfile)
         {
-            string uid = mediaGateway.UID + ":" + camera.UID + ":" + cameraProfile.ID.ToString();
-            return uid;
+            return mediaGateway.UID + ":" + camera.UID + ":" + cameraProfile.ID.ToString();
         }
 
         /// <summary>
@@ -25,8 +24,7 @@ namespace NetworkDesignTool.Model
         /// </summary>
         public static string MakeDictionaryUIDForNvr(CaldavioProperty mediaGateway, NodeViewModel nvr, VideoChannelInfo channel)
         {
-            string uid = mediaGateway.UID + ":" + nvr.UID + ":" + channel.ChannelID.ToString();
-            return uid;
+            return mediaGateway.UID + ":" + nvr.UID + ":" + channel.ChannelID.ToString();
         }
     }
 }

@@ -8,9 +8,7 @@ namespace NetworkDesignTool.Model
         public override string ToString()
         {
             // For 1920 by 1080 this gives "1920X1080", with a capital X.
-            string ret = width.ToString() + "X" + height.ToString();
-
-            return ret;
+            return width.ToString() + "X" + height.ToString();
         }
     }
 }
