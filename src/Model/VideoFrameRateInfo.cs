@@ -26,11 +26,11 @@ namespace NetworkDesignTool.Model
             Comp = new float[Enum.GetValues(typeof(VideoCompression)).Length];
             FrameRate = frameRate;
             TestedVBRKbps = testedBitrate;
-            Comp[0] = best;
-            Comp[1] = comp5;
-            Comp[2] = comp10;
-            Comp[3] = comp15;
-            Comp[4] = worst;
+            Comp[(int)VideoCompression.BEST] = best;
+            Comp[(int)VideoCompression.C5] = comp5;
+            Comp[(int)VideoCompression.C10] = comp10;
+            Comp[(int)VideoCompression.C15] = comp15;
+            Comp[(int)VideoCompression.WORST] = worst;
         }
 
         /// <summary>
