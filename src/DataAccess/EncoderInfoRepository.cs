@@ -147,7 +147,7 @@ namespace NetworkDesignTool.DataAccess
             Info.MaxFrameratePerChannel = TranslateConfigValue(reader.GetString(reader.GetOrdinal("Max. Framerate per Channel")));
             Info.MaxStreamingCapability = TranslateConfigValue(reader.GetString(reader.GetOrdinal("Max. Streaming Capability")));
             Info.AudioCompression = TranslateConfigValue(reader.GetString(reader.GetOrdinal("Audio Compression")));
-            Info.HTTPSAuthenticaltion = TranslateConfigValue(reader.GetString(reader.GetOrdinal("HTTPS(SSL) Authentication")));
+            Info.HTTPSAuthentication = TranslateConfigValue(reader.GetString(reader.GetOrdinal("HTTPS(SSL) Authentication")));
             Info.DigestLoginAuthentication = TranslateConfigValue(reader.GetString(reader.GetOrdinal("Digest Login Authentication")));
             Info.IPAddressFiltering = TranslateConfigValue(reader.GetString(reader.GetOrdinal("IP Address Filtering")));
             Info.UserAccessLog = TranslateConfigValue(reader.GetString(reader.GetOrdinal("User Access Log")));

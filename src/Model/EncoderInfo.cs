@@ -139,7 +139,7 @@ ResourceType = typeof(Resources), Name = "Max_User_Access", Order = 17, GroupNam
         /// </summary>
         [Display(
 ResourceType = typeof(Resources), Name = "HTTPS_SSL__Authentication", Order = 18, GroupName = "Network")]
-        public string HTTPSAuthenticaltion { get; set; }
+        public string HTTPSAuthentication { get; set; }
 
         /// <summary>
         /// Digest Login Authentication
