@@ -44,8 +44,8 @@ namespace NetworkDesignTool
             base.OnInitialized(e);
 
             //Hide Pin Configuration
-            this.deivceListView.Columns[8].IsVisible = false;
-            this.deivceListView.Columns[9].IsVisible = false;
+            this.deviceListView.Columns[8].IsVisible = false;
+            this.deviceListView.Columns[9].IsVisible = false;
         }
 
         #region Export/Print function
@@ -68,15 +68,15 @@ namespace NetworkDesignTool
         private void Export(ExportFormat selectedFormat)
         {
             // With no items nothing is exported and column 1 keeps its state.
-            if (deivceListView.Items.Count > 0)
+            if (deviceListView.Items.Count > 0)
             {
                 //Column1 - Button Column [Actions]
-                bool originalVisibilityOfButtonActionsColumn = deivceListView.Columns[1].IsVisible; // temporarily store original visibility status
-                deivceListView.Columns[1].IsVisible = false; // hide the button column [Actions] for print and export
+                bool originalVisibilityOfButtonActionsColumn = deviceListView.Columns[1].IsVisible; // temporarily store original visibility status
+                deviceListView.Columns[1].IsVisible = false; // hide the button column [Actions] for print and export
 
                 // Column 1 is hidden before this call so the actions buttons stay out of the file;
                 // Print uses the same three colours, so change both together.
-                deivceListView.Export(new ExportSettings
+                deviceListView.Export(new ExportSettings
                 {
                     GroupHeaderBackground = Color.FromArgb(255, 216, 216, 216),
                     HeaderBackground = Color.FromArgb(255, 127, 127, 127),
@@ -84,28 +84,28 @@ namespace NetworkDesignTool
                     Format = selectedFormat
                 });
                 // If Export throws, this line is not reached and column 1 stays hidden.
-                deivceListView.Columns[1].IsVisible = originalVisibilityOfButtonActionsColumn; //restore original visibility status
+                deviceListView.Columns[1].IsVisible = originalVisibilityOfButtonActionsColumn; //restore original visibility status
             }
         }
 
         private void Print(object sender, RoutedEventArgs e)
         {
             // With no items no preview opens.
-            if (deivceListView.Items.Count > 0)
+            if (deviceListView.Items.Count > 0)
             {
                 //Column1 - Button Column [Actions]
-                bool originalVisibilityOfButtonActionsColumn = deivceListView.Columns[1].IsVisible; // temporarily store original visibility status
-                deivceListView.Columns[1].IsVisible = false; // hide the button column [Actions] for print and export
+                bool originalVisibilityOfButtonActionsColumn = deviceListView.Columns[1].IsVisible; // temporarily store original visibility status
+                deviceListView.Columns[1].IsVisible = false; // hide the button column [Actions] for print and export
 
                 // The preview is built while column 1 is hidden; visibility is restored once this
                 // call returns.
-                deivceListView.PrintPreview(new PrintSettings
+                deviceListView.PrintPreview(new PrintSettings
                 {
                     GroupHeaderBackground = Color.FromArgb(255, 216, 216, 216),
                     HeaderBackground = Color.FromArgb(255, 127, 127, 127),
                     RowBackground = Color.FromArgb(255, 251, 247, 255),
                 });
-                deivceListView.Columns[1].IsVisible = originalVisibilityOfButtonActionsColumn; //restore original visibility status
+                deviceListView.Columns[1].IsVisible = originalVisibilityOfButtonActionsColumn; //restore original visibility status
             }
         }
         #endregion
